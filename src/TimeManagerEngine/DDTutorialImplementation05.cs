@@ -1,0 +1,67 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class DDTutorialImplementation05 : TutorialImplementation
+	{
+		bool cachedWorkerEventAssociated;
+		Worker cachedWorker;
+
+		protected override void Awake()
+		{
+			base.Awake();
+
+			this.cachedWorkerEventAssociated = false;
+		    this.resourcesPicked = 0;
+		    this.returnedToHomeCount = 0;
+
+		}
+        void OnResourceButton_Clicked(tk2dUIItem btn)
+        {
+            this.ObjButton_Clicked(btn);
+            this.resourcesPicked++;
+			if (this.resourcesPicked==2)
+			{
+				this.Finish();
+			}
+
+            if (this.cachedWorkerEventAssociated == false)
+            {
+                this.cachedWorker.unitReturnedHome_event += this.HandleWorkerReturnedHome;
+                this.cachedWorkerEventAssociated = true;
+            }
+        }
+
+		int returnedToHomeCount = 0;
+
+		void HandleWorkerReturnedHome()
+		{
+            this.returnedToHomeCount++;
+            // не ждем первого возвращения -- ждем второго
+            if (this.returnedToHomeCount == 1)
+            {
+                return;
+            }
+
+
+            this.cachedWorkerEventAssociated = false;
+            this.cachedWorker.unitReturnedHome_event -= this.HandleWorkerReturnedHome;
+            Next();
+        }
+
+		int resourcesPicked = 0;
+
+        void OnTutorialButton_Clicked(tk2dUIItem btn)
+        {
+            this.ObjButton_Clicked(btn);
+            this.Next();
+        }
+
+		void Finish()
+		{
+			this.HideCurrent();
+			GameGUIManager.I.UIBlockerSetActive(false);
+		}
+
+	}
+}

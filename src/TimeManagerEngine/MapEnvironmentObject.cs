@@ -1,0 +1,35 @@
+using UnityEngine;
+using System.Collections;
+
+namespace TimeManagerEngine
+{
+	public class MapEnvironmentObject : MonoBehaviour 
+	{
+		public int levelNum;
+		public GameObject envObject;
+		public Animation anim;
+
+		void Start () 
+		{
+			wqLocalSingletonBehaviour<MetaMapManager>.Instance.OnMapButtonUpdate += HandleOnMapButtonUpdate;
+			HandleOnMapButtonUpdate();
+			envObject.SetActive(true);
+		}
+
+		void  HandleOnMapButtonUpdate ()
+		{
+			if (Player.Instance.MaxAvailableLevel >= levelNum)
+			if (anim != null)
+			{
+				StartCoroutine(EI_AnimDelay());
+			}
+		}
+
+	    private IEnumerator	EI_AnimDelay()
+	    {
+			anim.Stop();
+			yield return new WaitForSeconds(Random.Range(0, 2.0f));
+			anim.Play();
+	    }
+	}
+}
