@@ -40,7 +40,7 @@ namespace TimeManagerEngine
 			{
 				(tasks[i].gameObject.transform.parent as Transform).gameObject.SetActive(false);
 				
-				if(TaskManager.Instance.taskType[i] != TaskType.Task_Unknown)
+				if(TaskManager.Instance.taskType[i] != (int)TaskType.Task_Unknown)
 				{
 					tasks[i].text = "^c620F"
 									+ LocalizationManager.GetLocalizedString(GameConsts.TaskToString(TaskManager.Instance.taskType[i]))

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class AchievementDescription : wqLocalSingletonBehaviour<AchievementDescription>
+	{
+		public GameObject panel;
+	}
+}

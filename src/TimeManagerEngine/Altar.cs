@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Altar : BaseMapObject
+	{
+		[HideInInspector]
+		public bool isRestored;
+	}
+}

@@ -1,0 +1,9 @@
+namespace TimeManagerEngine
+{
+	public class BackTextureManager : wqGlobalSingletonBehaviour<BackTextureManager>
+	{
+		public void StartCreatingTexture()
+		{
+		}
+	}
+}

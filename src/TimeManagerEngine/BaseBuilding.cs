@@ -1,0 +1,7 @@
+namespace TimeManagerEngine
+{
+	public class BaseBuilding : BaseMapObject
+	{
+		public int level;
+	}
+}

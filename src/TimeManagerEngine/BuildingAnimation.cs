@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class BuildingAnimation : MonoBehaviour
+	{
+		public void Play()
+		{
+		}
+
+		public void Stop()
+		{
+		}
+	}
+}

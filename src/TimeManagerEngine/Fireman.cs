@@ -1,0 +1,11 @@
+using DDay;
+
+namespace TimeManagerEngine
+{
+	public class Fireman : Unit
+	{
+		public void OnClawReached(DDClaw claw)
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace TimeManagerEngine
+{
+	public class LDTask
+	{
+		public TaskType type;
+		public int amount;
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Sleepyhead : BaseMapObject
+	{
+		public Renderer renderer_pathBlocker;
+
+		public void PlayDeathAnim()
+		{
+		}
+	}
+}

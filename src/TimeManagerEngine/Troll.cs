@@ -1,0 +1,9 @@
+namespace TimeManagerEngine
+{
+	public class Troll : BaseMapObject
+	{
+		public void PlayDeathAnim()
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Wharf : BaseBuilding
+	{
+		[HideInInspector]
+		public bool isRestore;
+	}
+}

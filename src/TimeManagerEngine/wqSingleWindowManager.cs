@@ -1,0 +1,8 @@
+namespace TimeManagerEngine
+{
+	public class wqSingleWindowManager : wqLocalSingletonBehaviour<wqSingleWindowManager>
+	{
+		public wqWindowManager wndManager;
+		public StartMessage _StartMessage;
+	}
+}
