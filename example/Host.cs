@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace DayD.Example
+{
+	/// <summary>
+	/// The scenes by name and build index, and the commands: click, type, wait, show.
+	/// </summary>
+	public static class Host
+	{
+		const float FRAME = 1f / 30f;
+		// Frames run after a click or a typed text, so that windows finish their animations.
+		const float AFTER_INPUT = 0.5f;
+		static bool registered;
+
+		public static void Start()
+		{
+			if (!registered)
+			{
+				EngineHost.AddScene("Loader", LoaderScene.Build);
+				EngineHost.AddScene("MainMenu", MainMenuScene.Build);
+				EngineHost.AddScene("MetaMap", () => { });
+				EngineHost.AddScene("SecondaryMetaMap", () => { });
+				EngineHost.AddScene("Game_temp", () => { });
+				// The comics scenes hold no code of this project.
+				foreach (string comics in new[] { "Comics01", "Comics02", "Comics03", "Comics04", "Comics05", "SecondaryComics01", "SecondaryComics02" })
+					EngineHost.AddScene(comics, () => { });
+				registered = true;
+			}
+			Application.companyName = "solrozo";
+			Application.productName = "DayD";
+			Application.LoadLevel("MainMenu");
+			EngineHost.Run(1.5f, FRAME);
+		}
+
+		public static void Execute(string line, TextWriter output)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				return;
+			switch (words[0])
+			{
+			case "click":
+				Click(words[1], output);
+				break;
+			case "type":
+				var input = Find<tk2dUITextInput>(words[1], output);
+				if (input != null)
+				{
+					input.Text = words.Length > 2 ? words[2] : "";
+					EngineHost.Run(AFTER_INPUT, FRAME);
+				}
+				break;
+			case "wait":
+				EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture), FRAME);
+				break;
+			case "show":
+				Show(output);
+				break;
+			default:
+				output.WriteLine("unknown command: " + words[0]);
+				break;
+			}
+		}
+
+		static void Click(string path, TextWriter output)
+		{
+			GameObject go = GameObject.Find(path);
+			if (go == null)
+			{
+				output.WriteLine("nothing at " + path);
+				return;
+			}
+			var spriteButton = go.GetComponent<tk2dSpriteButton>();
+			if (spriteButton != null && spriteButton.ButtonState == tk2dSpriteButton.eButtonState.kDisabled)
+			{
+				output.WriteLine("disabled: " + path);
+				return;
+			}
+			var item = go.GetComponent<tk2dUIItem>();
+			var button = go.GetComponent<UnityEngine.UI.Button>();
+			if (item != null)
+				item.SimulateClick();
+			else if (button != null)
+				button.onClick.Invoke();
+			else
+			{
+				output.WriteLine("nothing to click at " + path);
+				return;
+			}
+			EngineHost.Run(AFTER_INPUT, FRAME);
+		}
+
+		static T Find<T>(string path, TextWriter output) where T : Component
+		{
+			GameObject go = GameObject.Find(path);
+			T component = go == null ? null : go.GetComponent<T>();
+			if (component == null)
+				output.WriteLine("no " + typeof(T).Name + " at " + path);
+			return component;
+		}
+
+		static void Show(TextWriter output)
+		{
+			output.WriteLine("scene " + Application.loadedLevelName);
+			foreach (var text in UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>())
+				output.WriteLine("text " + PathOf(text.transform) + ": " + text.text);
+			foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+				output.WriteLine("text " + PathOf(text.transform) + ": " + text.text);
+			foreach (var input in UnityEngine.Object.FindObjectsOfType<tk2dUITextInput>())
+				output.WriteLine("input " + PathOf(input.transform) + ": " + input.Text);
+			foreach (var image in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())
+				if (image.sprite != null)
+					output.WriteLine("image " + PathOf(image.transform) + ": " + image.sprite.name);
+			var clickable = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>().Select(i => i.transform)
+				.Concat(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Select(b => b.transform));
+			foreach (var t in clickable)
+				output.WriteLine("click " + PathOf(t));
+		}
+
+		public static string PathOf(Transform t)
+		{
+			return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using DayD.Example;
+using TimeManagerEngine;
+using UnityEngine;
+
+/// <summary>
+/// Drives the game as example/'s host does: typed commands on the scenes it builds.
+/// </summary>
+static class Session
+{
+	/// <summary>No saved profiles: the game starts as on a first launch, in the main menu.</summary>
+	public static void FirstLaunch()
+	{
+		foreach (string file in Directory.GetFiles(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "player_config.dat", SearchOption.AllDirectories))
+			File.Delete(file);
+		PlayerProfile.I.Load();
+		Host.Start();
+	}
+
+	/// <summary>A first launch, then a profile made in the new player window.</summary>
+	public static void NewPlayer(string name)
+	{
+		FirstLaunch();
+		Do("type MainMenu/Windows/NewPlayerPanel/NameInput " + name, "click MainMenu/Windows/NewPlayerPanel/Ok");
+	}
+
+	/// <summary>Runs the commands; returns what they printed, with the last show.</summary>
+	public static string Do(params string[] commands)
+	{
+		var output = new StringWriter();
+		foreach (string command in commands)
+			Host.Execute(command, output);
+		return output.ToString();
+	}
+
+	public static string Show()
+	{
+		return Do("show");
+	}
+
+	public static T Find<T>(string path) where T : Component
+	{
+		return GameObject.Find(path).GetComponent<T>();
+	}
+
+	public static AudioSource[] AudioSources()
+	{
+		return AudioManager.I.GetComponents<AudioSource>();
+	}
+}
