@@ -23,8 +23,8 @@ namespace DayD.Example
 			{
 				EngineHost.AddScene("Loader", LoaderScene.Build);
 				EngineHost.AddScene("MainMenu", MainMenuScene.Build);
-				EngineHost.AddScene("MetaMap", () => { });
-				EngineHost.AddScene("SecondaryMetaMap", () => { });
+				EngineHost.AddScene("MetaMap", () => MetaMapScene.Build(false));
+				EngineHost.AddScene("SecondaryMetaMap", () => MetaMapScene.Build(true));
 				EngineHost.AddScene("Game_temp", () => { });
 				// The comics scenes hold no code of this project.
 				foreach (string comics in new[] { "Comics01", "Comics02", "Comics03", "Comics04", "Comics05", "SecondaryComics01", "SecondaryComics02" })
@@ -42,6 +42,18 @@ namespace DayD.Example
 			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0)
 				return;
+			try
+			{
+				Execute(words, output);
+			}
+			catch (Exception e)
+			{
+				output.WriteLine("error: " + e.Message);
+			}
+		}
+
+		static void Execute(string[] words, TextWriter output)
+		{
 			switch (words[0])
 			{
 			case "click":
@@ -111,6 +123,9 @@ namespace DayD.Example
 				output.WriteLine("text " + PathOf(text.transform) + ": " + text.text);
 			foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
 				output.WriteLine("text " + PathOf(text.transform) + ": " + text.text);
+			foreach (var sprite in UnityEngine.Object.FindObjectsOfType<tk2dBaseSprite>())
+				if (sprite.CurrentSprite.name != "")
+					output.WriteLine("sprite " + PathOf(sprite.transform) + ": " + sprite.CurrentSprite.name);
 			foreach (var input in UnityEngine.Object.FindObjectsOfType<tk2dUITextInput>())
 				output.WriteLine("input " + PathOf(input.transform) + ": " + input.Text);
 			foreach (var image in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())

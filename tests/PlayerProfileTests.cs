@@ -6,6 +6,7 @@ public class PlayerProfileTests
 	[Fact]
 	public void AddedPlayerIsSavedAndReadBack()
 	{
+		Session.NoProfiles();
 		Player.I.AddPlayer("Anna");
 
 		PlayerProfile.I.data = null;

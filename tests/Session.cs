@@ -4,18 +4,25 @@ using System.Linq;
 using DayD.Example;
 using TimeManagerEngine;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Drives the game as example/'s host does: typed commands on the scenes it builds.
 /// </summary>
 static class Session
 {
-	/// <summary>No saved profiles: the game starts as on a first launch, in the main menu.</summary>
-	public static void FirstLaunch()
+	/// <summary>No saved profiles.</summary>
+	public static void NoProfiles()
 	{
 		foreach (string file in Directory.GetFiles(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "player_config.dat", SearchOption.AllDirectories))
 			File.Delete(file);
 		PlayerProfile.I.Load();
+	}
+
+	/// <summary>No saved profiles: the game starts as on a first launch, in the main menu.</summary>
+	public static void FirstLaunch()
+	{
+		NoProfiles();
 		Host.Start();
 	}
 
@@ -26,12 +33,22 @@ static class Session
 		Do("type MainMenu/Windows/NewPlayerPanel/NameInput " + name, "click MainMenu/Windows/NewPlayerPanel/Ok");
 	}
 
+	/// <summary>A new player who has seen the first comics goes from the menu to the map.</summary>
+	public static void ToMap(string name = "Anna")
+	{
+		NewPlayer(name);
+		Player.I.comicsShowed[0] = 1;
+		Do("click MainMenu/BottomPanel/Play", "wait 4");
+		Assert.Equal("MetaMap", Application.loadedLevelName);
+	}
+
 	/// <summary>Runs the commands; returns what they printed, with the last show.</summary>
 	public static string Do(params string[] commands)
 	{
 		var output = new StringWriter();
 		foreach (string command in commands)
 			Host.Execute(command, output);
+		Assert.DoesNotContain("error: ", output.ToString());
 		return output.ToString();
 	}
 

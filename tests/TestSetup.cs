@@ -12,6 +12,7 @@ static class TestSetup
 	internal static void Init()
 	{
 		string config = Path.Combine(Path.GetTempPath(), "dayd-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(config);
 		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
 	}
 }

@@ -71,7 +71,19 @@ namespace UnityEngine
 			while (!finished && stack.Count > 0)
 			{
 				var top = stack.Peek();
-				if (!top.MoveNext())
+				bool moved;
+				try
+				{
+					moved = top.MoveNext();
+				}
+				catch (System.Exception e)
+				{
+					// As Unity does: the exception is logged and the coroutine ends.
+					Debug.LogError(e);
+					Stop();
+					return;
+				}
+				if (!moved)
 				{
 					stack.Pop();
 					continue;

@@ -270,7 +270,8 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				// As Unity does: the exception is logged and the frame goes on.
+				Debug.LogError(e.InnerException);
 				return null;
 			}
 		}
