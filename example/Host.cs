@@ -25,10 +25,9 @@ namespace DayD.Example
 				EngineHost.AddScene("MainMenu", MainMenuScene.Build);
 				EngineHost.AddScene("MetaMap", () => MetaMapScene.Build(false));
 				EngineHost.AddScene("SecondaryMetaMap", () => MetaMapScene.Build(true));
-				EngineHost.AddScene("Game_temp", () => { });
-				// The comics scenes hold no code of this project.
+				EngineHost.AddScene("Game_temp", GameScene.Build);
 				foreach (string comics in new[] { "Comics01", "Comics02", "Comics03", "Comics04", "Comics05", "SecondaryComics01", "SecondaryComics02" })
-					EngineHost.AddScene(comics, () => { });
+					EngineHost.AddScene(comics, () => ComicsScene.Build(comics));
 				registered = true;
 			}
 			Application.companyName = "solrozo";
@@ -79,9 +78,22 @@ namespace DayD.Example
 			}
 		}
 
+		/// <summary>
+		/// The object at the path as GameObject.Find finds it; "path#n" is the n-th of several objects at that path.
+		/// </summary>
+		static GameObject Find(string path)
+		{
+			int hash = path.LastIndexOf('#');
+			if (hash < 0)
+				return GameObject.Find(path);
+			string basePath = path.Substring(0, hash);
+			int n = int.Parse(path.Substring(hash + 1));
+			return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => PathOf(t) == basePath).Select(t => t.gameObject).ElementAtOrDefault(n - 1);
+		}
+
 		static void Click(string path, TextWriter output)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = Find(path);
 			if (go == null)
 			{
 				output.WriteLine("nothing at " + path);
@@ -109,7 +121,7 @@ namespace DayD.Example
 
 		static T Find<T>(string path, TextWriter output) where T : Component
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = Find(path);
 			T component = go == null ? null : go.GetComponent<T>();
 			if (component == null)
 				output.WriteLine("no " + typeof(T).Name + " at " + path);
@@ -133,8 +145,14 @@ namespace DayD.Example
 					output.WriteLine("image " + PathOf(image.transform) + ": " + image.sprite.name);
 			var clickable = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>().Select(i => i.transform)
 				.Concat(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Select(b => b.transform));
-			foreach (var t in clickable)
-				output.WriteLine("click " + PathOf(t));
+			foreach (var group in clickable.GroupBy(PathOf))
+			{
+				if (group.Count() == 1)
+					output.WriteLine("click " + group.Key);
+				else
+					for (int i = 1; i <= group.Count(); i++)
+						output.WriteLine("click " + group.Key + "#" + i);
+			}
 		}
 
 		public static string PathOf(Transform t)

@@ -92,7 +92,7 @@ public class MainMenuTests
 		foreach (string title in new[] { "Main Theme", "Jungle", "Desert", "Ice Age", "Volcano" })
 			Assert.Contains("/Label: " + title, shown);
 
-		const string track = "click MainMenu/Windows/MusicPanel/Container/MusicItem(Clone)/Button";
+		const string track = "click MainMenu/Windows/MusicPanel/Container/MusicItem(Clone)/Button#1";
 		Session.Do(track, "wait 2");
 		AudioSource extras = Session.AudioSources()[1];
 		Assert.True(extras.isPlaying);

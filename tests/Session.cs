@@ -42,6 +42,23 @@ static class Session
 		Assert.Equal("MetaMap", Application.loadedLevelName);
 	}
 
+	/// <summary>A new player plays the level from the map: the game scene is loaded and its start panel open.</summary>
+	public static void ToLevel(int level)
+	{
+		ToMap();
+		Player.I.MaxAvailableLevel = level;
+		Player.I.CurrentLevel = level;
+		Do("click MetaMap/BottomPanel/Play", "wait 9");
+		Assert.Equal("Game_temp", Application.loadedLevelName);
+	}
+
+	/// <summary>The level is started: the start panel's and the start message's Ok are clicked.</summary>
+	public static void PlayLevel(int level)
+	{
+		ToLevel(level);
+		Do("click Game/GUI/Windows/StartPanel/Ok", "wait 1", "click Game/GUI/Windows/StartMessage/Ok");
+	}
+
 	/// <summary>Runs the commands; returns what they printed, with the last show.</summary>
 	public static string Do(params string[] commands)
 	{

@@ -138,10 +138,12 @@ namespace DayD.Example
 		{
 			var trophy = Kit.Button(name, parent, null, "OnElement_Clicked");
 			trophy.GetComponent<tk2dUIItem>().sendMessageTarget = trophy;
+			var earned = Kit.Text("Earned", trophy, "achievements_txt_earned").gameObject;
+			earned.SetActive(false);
 			return Kit.Add<AchievementElement>(trophy)
 				.Set("icon", Kit.Add<tk2dSprite>(Kit.Obj("Icon", trophy)))
 				.Set("title", Kit.Text("Title", trophy))
-				.Set("earnedMark", Kit.Text("Earned", trophy, "achievements_txt_earned").gameObject);
+				.Set("earnedMark", earned);
 		}
 
 		/// <summary>ExtrasPanel, ArtPanel and MusicPanel; suffix picks the handlers of the menu or of the map.</summary>

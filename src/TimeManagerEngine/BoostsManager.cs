@@ -48,6 +48,8 @@ namespace TimeManagerEngine
 
 		public void LoadData(List<BoostType> availableBoosts)
 		{
+			foreach (KeyValuePair<BoostType, Boost> boost in boosts)
+				boost.Value.isAvailable = availableBoosts.Contains(boost.Key);
 		}
 
 		public void UseBoost(BoostType type)
