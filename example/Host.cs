@@ -105,6 +105,11 @@ namespace DayD.Example
 				output.WriteLine("disabled: " + path);
 				return;
 			}
+			if (!Clickable(go))
+			{
+				output.WriteLine("not clickable: " + path);
+				return;
+			}
 			var item = go.GetComponent<tk2dUIItem>();
 			var button = go.GetComponent<UnityEngine.UI.Button>();
 			if (item != null)
@@ -144,7 +149,8 @@ namespace DayD.Example
 				if (image.sprite != null)
 					output.WriteLine("image " + PathOf(image.transform) + ": " + image.sprite.name);
 			var clickable = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>().Select(i => i.transform)
-				.Concat(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Select(b => b.transform));
+				.Concat(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Select(b => b.transform))
+				.Where(t => Clickable(t.gameObject));
 			foreach (var group in clickable.GroupBy(PathOf))
 			{
 				if (group.Count() == 1)
@@ -153,6 +159,15 @@ namespace DayD.Example
 					for (int i = 1; i <= group.Count(); i++)
 						output.WriteLine("click " + group.Key + "#" + i);
 			}
+		}
+
+		/// <summary>
+		/// As Unity's input: an object whose collider is off is not hit by a click.
+		/// </summary>
+		static bool Clickable(GameObject go)
+		{
+			var collider = go.GetComponent<Collider>();
+			return (go.GetComponent<tk2dUIItem>() != null || go.GetComponent<UnityEngine.UI.Button>() != null) && (collider == null || collider.enabled);
 		}
 
 		public static string PathOf(Transform t)

@@ -59,6 +59,26 @@ static class Session
 		Do("click Game/GUI/Windows/StartPanel/Ok", "wait 1", "click Game/GUI/Windows/StartMessage/Ok");
 	}
 
+	/// <summary>The host's path of the object, numbered ("#n") where several stand at one path.</summary>
+	public static string PathTo(Component c)
+	{
+		string path = Host.PathOf(c.transform);
+		var same = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => Host.PathOf(t) == path).ToList();
+		return same.Count == 1 ? path : path + "#" + (same.IndexOf(c.transform) + 1);
+	}
+
+	/// <summary>Clicks the map object as the host does.</summary>
+	public static string Click(Component c)
+	{
+		return Do("click " + PathTo(c));
+	}
+
+	/// <summary>The level's objects of the type, in the order the level lists them.</summary>
+	public static T[] Objects<T>(ObjectType type) where T : BaseObject
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().Where(o => o.ObjectType == type).ToArray();
+	}
+
 	/// <summary>Runs the commands; returns what they printed, with the last show.</summary>
 	public static string Do(params string[] commands)
 	{

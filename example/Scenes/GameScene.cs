@@ -105,6 +105,7 @@ namespace DayD.Example
 			FinishPanel(windows);
 			MainMenuScene.Dialog<ConfirmPanel>("ConfirmPanel", windows, "Yes", "OnButtonYes_Clicked", "No", "OnButtonNo_Clicked");
 			MainMenuScene.SettingsPanel(windows);
+			GameParts.Build(game, gui, managers);
 		}
 
 		static Animation Clips(GameObject go, params string[] clips)

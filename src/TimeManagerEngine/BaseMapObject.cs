@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace TimeManagerEngine
@@ -8,11 +9,19 @@ namespace TimeManagerEngine
 
 		protected Vector3 effectPos;
 
+		/// <summary>
+		/// How many units the current action sent here.
+		/// </summary>
+		[HideInInspector]
+		public int workersToArrive;
+
+		List<Unit> arrivedWorkers = new List<Unit>();
+
 		public bool IsAllWorkersArrived
 		{
 			get
 			{
-				return true;
+				return arrivedWorkers.Count >= workersToArrive;
 			}
 		}
 
@@ -37,14 +46,18 @@ namespace TimeManagerEngine
 
 		public virtual void WorkerArrived(Unit unit)
 		{
+			arrivedWorkers.Add(unit);
 		}
 
 		public virtual void WorkFinished(Unit unit, ActionType action)
 		{
+			arrivedWorkers.Remove(unit);
 		}
 
 		public virtual void WorkCanseled()
 		{
+			arrivedWorkers.Clear();
+			workersToArrive = 0;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 namespace TimeManagerEngine
@@ -12,6 +13,11 @@ namespace TimeManagerEngine
 		public Transform modelTransfrom;
 
 		public Animator animator;
+
+		/// <summary>
+		/// Map units a second.
+		/// </summary>
+		public float speed = 100f;
 
 		protected BaseObject target;
 
@@ -36,8 +42,12 @@ namespace TimeManagerEngine
 			transform.position = position;
 		}
 
+		/// <summary>
+		/// Turns the model to the side of the point.
+		/// </summary>
 		public void LookAt(Vector3 point)
 		{
+			modelTransfrom.localEulerAngles = new Vector3(0f, point.x < transform.position.x ? 180f : 0f, 0f);
 		}
 
 		protected virtual PathInfo GetPathToObject(BaseObject obj)
@@ -60,18 +70,65 @@ namespace TimeManagerEngine
 			StartCoroutine(curRunCoroutine);
 		}
 
+		/// <summary>
+		/// Walks the path point by point in game time; a step from an active portal to another goes through it.
+		/// </summary>
 		protected IEnumerator RunToObject(Action callback, PathInfo path, BaseObject target)
 		{
-			yield break;
+			PlayAnimation(ActionType.Act_None, "run");
+			for (int i = 0; i < path.Count; i++)
+			{
+				Vector3 destination = new Vector3(path[i].PointPosition.x, path[i].PointPosition.y, transform.position.z);
+				Portal portalFrom = i > 0 ? ActivePortal(path[i - 1]) : null;
+				Portal portalTo = ActivePortal(path[i]);
+				if (portalFrom != null && portalTo != null && portalFrom != portalTo)
+				{
+					portalTo.HandleMoveableObjectEnteredOtherPortal(this);
+				}
+				LookAt(destination);
+				while (Vector3.Distance(transform.position, destination) > 0.01f)
+				{
+					while (isRunPaused)
+					{
+						yield return null;
+					}
+					transform.position = Vector3.MoveTowards(transform.position, destination, speed * BoostsManager.I.MovementSpeedCoeff * AppTimer.I.gameDTime);
+					yield return null;
+				}
+				if (path[i].PointID >= 0)
+				{
+					objectPathPoint = path[i];
+				}
+			}
+			curRunCoroutine = null;
+			PlayAnimation(ActionType.Act_None, "idle");
+			if (callback != null)
+			{
+				callback();
+			}
+		}
+
+		static Portal ActivePortal(PathPoint point)
+		{
+			return point.PointObjects.OfType<Portal>().FirstOrDefault(p => p.isActivated);
 		}
 
 		public void PlayAnimation(ActionType action, string animName = null)
 		{
+			ResetAnimationRelatedObjects();
+			string name = GetAnimationNameAndEnableObjects(action, animName);
+			if (animator == null || string.IsNullOrEmpty(name))
+			{
+				return;
+			}
+			animator.Play(name);
+			animator.speed = GetAnimationSpeed(Animator.StringToHash("Base Layer." + name));
+			CallSoundAccordingToAnimation(name);
 		}
 
 		protected virtual string GetAnimationNameAndEnableObjects(ActionType action, string animName = null)
 		{
-			return animName;
+			return animName ?? "idle";
 		}
 
 		public virtual float GetAnimationSpeed(int animNameHash)

@@ -4,9 +4,12 @@ namespace TimeManagerEngine
 {
 	public class GameIconView : MonoBehaviour
 	{
+		/// <summary>
+		/// Shows the resource's icon, on a hidden panel too (panels set their icons before they show).
+		/// </summary>
 		public void SetIcon(ResourceType type)
 		{
-			GetComponentInChildren<tk2dSprite>().SetSprite(type.ToString().ToLower());
+			GetComponentsInChildren<tk2dSprite>(true)[0].SetSprite(type.ToString().ToLower());
 		}
 	}
 }

@@ -86,6 +86,7 @@ namespace TimeManagerEngine
 		string titleLabel;
 		string needLabel;
 		string giveLabel;
+		string addLaybel;
 
 		ResourcesAmount need;
 		ResourcesAmount give;
@@ -108,6 +109,7 @@ namespace TimeManagerEngine
 			this.titleLabel = titleLabel;
 			this.needLabel = needLabel;
 			this.giveLabel = giveLabel;
+			this.addLaybel = addLaybel;
 			this.need = need;
 			this.give = give;
 
@@ -238,7 +240,7 @@ namespace TimeManagerEngine
 
 		private void UpdatePanel(ResourcesAmount ra = null)
 		{
-			Show( titleLabel, needLabel, giveLabel, need, give, string.Empty );
+			Show( titleLabel, needLabel, giveLabel, need, give, addLaybel );
 		}
 	}
 }

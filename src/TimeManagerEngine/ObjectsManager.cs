@@ -39,20 +39,29 @@ namespace TimeManagerEngine
 		{
 			foreach (LDObject o in objects)
 			{
-				BaseObject obj = Instantiate(objectPrefabs.Find(p => p.ObjectType == o.type), transform);
-				obj.transform.position = new Vector3(o.x, o.y, o.z);
+				BaseObject obj = CreateObject(o.type, PathGraph.I.GetPoint(o.path_point), new Vector3(o.x, o.y, o.z), o.additionalInfo_1, o.additionalInfo_2, o.additionalInfo_3);
 				obj.ObjectID = o.id;
-				obj.additionalInfo_1 = o.additionalInfo_1;
-				obj.additionalInfo_2 = o.additionalInfo_2;
-				obj.additionalInfo_3 = o.additionalInfo_3;
-				obj.ObjectPathPoint = PathGraph.I.GetPoint(o.path_point);
-				obj.Init(o.type);
 				if (obj is House)
 					(obj as House).InitWorkers();
-				if (obj is WaterColumn)
-					waterColumnsList.Add(obj as WaterColumn);
-				this.objects.Add(obj);
 			}
+		}
+
+		/// <summary>
+		/// A map object of the type from its prefab, standing on the path point, Init'ed.
+		/// </summary>
+		public BaseObject CreateObject(ObjectType type, PathPoint point, Vector3 position, int additionalInfo_1 = 0, int additionalInfo_2 = 0, int additionalInfo_3 = 0)
+		{
+			BaseObject obj = Instantiate(objectPrefabs.Find(p => p.ObjectType == type), transform);
+			obj.transform.position = position;
+			obj.additionalInfo_1 = additionalInfo_1;
+			obj.additionalInfo_2 = additionalInfo_2;
+			obj.additionalInfo_3 = additionalInfo_3;
+			obj.ObjectPathPoint = point;
+			obj.Init(type);
+			if (obj is WaterColumn)
+				waterColumnsList.Add(obj as WaterColumn);
+			objects.Add(obj);
+			return obj;
 		}
 
 		public void ClearAll()
@@ -66,9 +75,21 @@ namespace TimeManagerEngine
 			waterColumnsList.Clear();
 		}
 
+		/// <summary>
+		/// The way from each house of the workers' kinds to the object; with obstacles, ways through them too.
+		/// </summary>
 		public Dictionary<PathInfo, House> GetPathesToPerformAction(BaseObject obj, List<ResourceType> workersTypes, bool withObstacles)
 		{
-			return new Dictionary<PathInfo, House>();
+			Dictionary<PathInfo, House> pathes = new Dictionary<PathInfo, House>();
+			foreach (House house in FindObjectsOfType<House>())
+			{
+				if (!workersTypes.Contains(house.workerType) || house.ObjectPathPoint == null)
+					continue;
+				PathInfo path = PathGraph.I.CalculatePath(house.ObjectPathPoint, obj.ObjectPathPoint, withObstacles);
+				if (path.length != PathPointToFind.PNT_NO_WAY)
+					pathes.Add(path, house);
+			}
+			return pathes;
 		}
 	}
 }

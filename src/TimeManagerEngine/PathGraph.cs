@@ -66,9 +66,12 @@ namespace TimeManagerEngine
 			PathInfo path = new PathInfo();
 			if (!distance.ContainsKey(to))
 				return path;
+			// A path always starts at its start point and ends at its end point, both even when they are one.
+			path.Add(to);
 			for (PathPoint p = to; p != from; p = previous[p])
-				path.Insert(0, p);
-			path.Insert(0, from);
+				path.Insert(0, previous[p]);
+			if (from == to)
+				path.Insert(0, from);
 			return path;
 		}
 	}
