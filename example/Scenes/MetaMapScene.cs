@@ -81,6 +81,14 @@ namespace DayD.Example
 			manager.m_ShadowBack = Kit.Sprite("LoadingShadow", map, "loading_shadow", false);
 			manager.m_SpriteAnim = Kit.Sprite("LoadingSprite", map, "loading", false);
 
+			var rate = Kit.Obj("RateWindow", map);
+			var ratePanel = Kit.Obj("Panel", rate, false);
+			Kit.Text("Text", ratePanel, "rate_dlg_rate_game");
+			var rateWindow = Kit.Add<RateWindow>(rate).Set("_panel", ratePanel);
+			rateWindow.RateNow = Kit.Button("RateNow", ratePanel, null, null).GetComponent<tk2dUIItem>();
+			rateWindow.RateLater = Kit.Button("RateLater", ratePanel, null, null).GetComponent<tk2dUIItem>();
+			rateWindow.NotNow = Kit.Button("NotNow", ratePanel, null, null).GetComponent<tk2dUIItem>();
+
 			var locked = MainMenuScene.Dialog<LockMessagePanel>("LockMessagePanel", windows, "Ok", "OnButtonClick_Ok");
 			locked.transform.Find("Title").gameObject.AddComponent<LocalizationItem>().Set("stringId", "map_txt_locked_header");
 			locked.transform.Find("Body").gameObject.AddComponent<LocalizationItem>().Set("stringId", "map_dlg_locked");

@@ -87,9 +87,11 @@ namespace UnityEngine
 
 		public static string lastOpenedURL { get; private set; }
 
+		/// <summary>No browser here: the address is logged.</summary>
 		public static void OpenURL(string url)
 		{
 			lastOpenedURL = url;
+			Debug.Log("Open URL: " + url);
 		}
 	}
 
