@@ -106,6 +106,7 @@ namespace DayD.Example
 			MainMenuScene.Dialog<ConfirmPanel>("ConfirmPanel", windows, "Yes", "OnButtonYes_Clicked", "No", "OnButtonNo_Clicked");
 			MainMenuScene.SettingsPanel(windows);
 			GameParts.Build(game, gui, managers);
+			TutorialScenes.Build(game, gui, managers);
 		}
 
 		static Animation Clips(GameObject go, params string[] clips)
