@@ -202,6 +202,9 @@ namespace DayD.Example
 			house.level = Level(type);
 			if (GameConsts.IsHouse(type))
 				Kit.Add<DDBonfireFire>(go);
+			// Unit.OnReturnedToHouse fills the houses of this tag with the firemen that a reward brings.
+			if (GameConsts.IsFiremanHouse(type))
+				go.tag = "RaptorStantion";
 			string clip = type.ToString().ToLower() + "_at_home";
 			var atHome = Kit.Sprite("WorkersAtHome", go, clip);
 			house.anim_workerAtHome = Kit.Add<BuildingAnimation>(atHome.gameObject);
@@ -363,6 +366,10 @@ namespace DayD.Example
 			claw.modelTransfrom = model.transform;
 			claw.animator = Kit.Add<Animator>(model);
 			Kit.Add<DDClawAnimationEvents>(model).m_TargetUnit = claw;
+			// The attack lets the caught worker go at its end.
+			var attack = new AnimationClip("attack", 1f);
+			attack.events = new[] { new AnimationEvent { time = 1f, functionName = "StopAttack" } };
+			claw.animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { attack } };
 			var trigger = Kit.Obj("Collider", go);
 			Kit.Add<CircleCollider2D>(trigger).radius = 30f;
 			claw.aCollider = Kit.Add<DDClawCollider>(trigger);
@@ -373,6 +380,7 @@ namespace DayD.Example
 			return claw;
 		}
 
+		/// <summary>The lizard: its model, the trigger by which it meets units and the item clicked on it.</summary>
 		static Gremlin Gremlin()
 		{
 			var go = EngineHost.CreatePrefab("Gremlin");
@@ -381,6 +389,10 @@ namespace DayD.Example
 			var model = Kit.Obj("Model", go);
 			gremlin.modelTransfrom = model.transform;
 			gremlin.animator = Kit.Add<Animator>(model);
+			Kit.Add<CircleCollider2D>(go).radius = 30f;
+			var touch = Kit.Obj("Touch", go);
+			gremlin.uiItem = Kit.Add<tk2dUIItem>(touch);
+			Kit.Add<MeshCollider>(touch);
 			return gremlin;
 		}
 

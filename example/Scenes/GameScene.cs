@@ -57,8 +57,12 @@ namespace DayD.Example
 			var boostItems = new List<UIBoostItem>();
 			foreach (var type in new[] { BoostsManager.BoostType.FreezeTime, BoostsManager.BoostType.MovementSpeed, BoostsManager.BoostType.WorkSpeed })
 			{
-				var item = Kit.Add<UIBoostItem>(Kit.Obj(type.ToString(), boosts));
+				var button = Kit.Button(type.ToString(), boosts, null, "OnButtonUse_Click");
+				button.GetComponent<tk2dUIItem>().sendMessageTarget = button;
+				var item = Kit.Add<UIBoostItem>(button);
 				item.boostType = type;
+				item.workingMark = Kit.Sprite("Working", button, "boost_working", false).gameObject;
+				item.textCooldown = Kit.Text("Cooldown", button);
 				boostItems.Add(item);
 			}
 			Kit.Add<BoostsPanel>(boosts).Set("boostItems", boostItems);

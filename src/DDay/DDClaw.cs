@@ -164,6 +164,7 @@ namespace DDay
 					if (coroutine_RunToNextPoint!=null)
 						StopCoroutine(coroutine_RunToNextPoint);
                     RunToSpawnPoint();
+					yield break;
 				}
 			}
 			var nextPoint = pathPoints[curPathPointInd].point;
@@ -275,6 +276,15 @@ namespace DDay
             TimeManagerEngine.wqLocalSingletonBehaviour<TimeManagerEngine.EnemyManager>.I.HandleEnemyDestroyed(this, isWaitingForFireman);
             return res;
         }
+
+		public override void Disable()
+		{
+			base.Disable();
+			m_CurrentPassCount = 0;
+			pathDeltaInd = 1;
+			targetWorker = null;
+			TimeManagerEngine.wqGlobalSingletonBehaviour<TimeManagerEngine.AppTimer>.I.event_GameTimeScaleChanged -= HandleGameTimeScaleChanged;
+		}
 
         public void Attack(TimeManagerEngine.Worker worker)
 		{

@@ -31,7 +31,7 @@ namespace TimeManagerEngine
 		{
 		}
 
-		public void Disable()
+		public virtual void Disable()
 		{
 			StopAllCoroutines();
 			curRunCoroutine = null;
@@ -92,7 +92,7 @@ namespace TimeManagerEngine
 					{
 						yield return null;
 					}
-					transform.position = Vector3.MoveTowards(transform.position, destination, speed * BoostsManager.I.MovementSpeedCoeff * AppTimer.I.gameDTime);
+					transform.position = Vector3.MoveTowards(transform.position, destination, speed * (this is Unit ? BoostsManager.I.MovementSpeedCoeff : 1f) * AppTimer.I.gameDTime);
 					yield return null;
 				}
 				if (path[i].PointID >= 0)

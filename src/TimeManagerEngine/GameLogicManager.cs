@@ -29,6 +29,8 @@ namespace TimeManagerEngine
 
 		public ActionType GetAvailableAction(BaseObject obj, bool forInfoPanel = false)
 		{
+			if (obj.IsClaw || obj.IsGremlin)
+				return ActionType.Act_Obj_Demolish;
 			if (obj.IsResource)
 				return ActionType.Act_Res_Take;
 			if (obj.IsObstacle)
@@ -66,6 +68,10 @@ namespace TimeManagerEngine
 				return ObjectsDataManager.I.GetUpgradeCost(obj.ObjectType, (obj as BaseBuilding).level);
 			case ActionType.Act_Obj_Work:
 				return new ResourcesAmount { worker = 1 };
+			case ActionType.Act_Obj_Demolish:
+				if (obj.IsClaw || obj.IsGremlin)
+					return ObjectsDataManager.I.GetGremlinKillCost();
+				break;
 			}
 			return new ResourcesAmount();
 		}

@@ -41,7 +41,8 @@ namespace TimeManagerEngine
 			{
 				BaseObject obj = CreateObject(o.type, PathGraph.I.GetPoint(o.path_point), new Vector3(o.x, o.y, o.z), o.additionalInfo_1, o.additionalInfo_2, o.additionalInfo_3);
 				obj.ObjectID = o.id;
-				if (obj is House)
+				// A fireman house gets its firemen from rewards (House.InitNewWorkers), not workers.
+				if (obj is House && !obj.IsFiremanHouse)
 					(obj as House).InitWorkers();
 			}
 		}

@@ -85,7 +85,9 @@ namespace TimeManagerEngine
 		{
 			if (isFinished || taskType.Length == 0)
 				return;
-			levelTime += AppTimer.I.gameDTime;
+			// The time freeze boost stops the level's clock.
+			if (!BoostsManager.I.boosts[BoostsManager.BoostType.FreezeTime].isWorking)
+				levelTime += AppTimer.I.gameDTime;
 			// Out of time: the level ends with no star.
 			if (levelTime > endCondition.time_1stars)
 			{

@@ -259,6 +259,7 @@ namespace TimeManagerEngine
 
 		public void GoHome()
 		{
+			StopAllCoroutines();
 			isRunPaused = false;
 			if (target is BaseMapObject)
 			{

@@ -1,15 +1,22 @@
-// Stand-in for Unity's built-in components and assets that the game touches: Animation, Animator,
-// AudioSource/AudioClip/AudioListener, renderers, colliders, particles, sprites and textures
-// (blank placeholders: nothing is drawn or heard; lengths and states are kept in time).
+// Stand-in for Unity's built-in components and assets that the game touches: Animation, Animator (the clips
+// of its controller send their animation events), AudioSource/AudioClip/AudioListener, renderers, colliders,
+// particles, sprites and textures (blank placeholders: nothing is drawn or heard; lengths and states are kept in time).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
 	public class AnimationClip : Object
 	{
 		public float length;
+		public AnimationEvent[] events = new AnimationEvent[0];
 
 		public AnimationClip()
 		{
@@ -66,11 +73,19 @@ namespace UnityEngine
 		public float normalizedTime;
 	}
 
+	public class RuntimeAnimatorController : Object
+	{
+		public AnimationClip[] animationClips = new AnimationClip[0];
+	}
+
 	public class Animator : Behaviour
 	{
 		public float speed = 1f;
+		public RuntimeAnimatorController runtimeAnimatorController;
 		int stateHash;
 		float stateStart;
+		// How far into the state its clip's events have been sent.
+		float eventsTime;
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public static int StringToHash(string name)
@@ -93,6 +108,21 @@ namespace UnityEngine
 		{
 			stateHash = stateNameHash;
 			stateStart = Time.time - normalizedTime;
+			eventsTime = normalizedTime > 0f ? normalizedTime : -1f;
+		}
+
+		/// <summary>Sends the events of the state's clip whose time has come since the last frame to the animator's object.</summary>
+		internal void SendEvents()
+		{
+			var clip = runtimeAnimatorController == null ? null : runtimeAnimatorController.animationClips.FirstOrDefault(c => StringToHash("Base Layer." + c.name) == stateHash);
+			if (clip == null)
+				return;
+			float now = GetCurrentAnimatorStateInfo(0).normalizedTime;
+			float from = eventsTime;
+			eventsTime = now;
+			foreach (var e in clip.events)
+				if (e.time > from && e.time <= now)
+					gameObject.SendMessage(e.functionName);
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -116,6 +116,9 @@ namespace UnityEngine
 				foreach (var c in b.coroutines.ToList())
 					if (b.go.Live)
 						c.Tick();
+			foreach (var animator in Object.FindObjectsOfType<Animator>())
+				if (animator.enabled)
+					animator.SendEvents();
 			Physics2D.Step();
 			foreach (var b in Behaviours())
 				if (b.started && b.enabled && b.go.Live)
