@@ -140,6 +140,12 @@ namespace DayD.Example
 			{
 				var column = MapObject<WaterColumn>(type);
 				column.waterPoint = new WorkPoint { visualPoint = Kit.Obj("WaterPoint", column.gameObject).transform };
+				column.queuePoints = new WorkPoint[4];
+				for (int i = 0; i < column.queuePoints.Length; i++)
+				{
+					column.queuePoints[i] = new WorkPoint { visualPoint = Kit.Obj("QueuePoint" + (i + 1), column.gameObject).transform };
+					column.queuePoints[i].visualPoint.localPosition = new Vector3(30f * (i + 1), -20f, 0f);
+				}
 				column.bucket = Kit.Sprite("Bucket", column.gameObject, "bucket", false).gameObject;
 				return column;
 			}
@@ -151,7 +157,8 @@ namespace DayD.Example
 			}
 			if (GameConsts.IsObst_Troll(type))
 				return MapObject<Troll>(type);
-			if (GameConsts.IsObstacle(type))
+			// Resources too: the gifts an altar makes are resources that know their creator.
+			if (GameConsts.IsObstacle(type) || GameConsts.IsResource(type))
 				return Obstacle(type);
 			return MapObject<BaseMapObject>(type);
 		}
@@ -350,7 +357,14 @@ namespace DayD.Example
 			Kit.Add<WizardAnimationEvents>(model).target = wizard;
 			wizard.Set("meat", Kit.Sprite("Meat", model, "meat", false).gameObject);
 			wizard.effect_cast = Kit.Add<ParticleSystem>(Kit.Obj("EffectCast", go, false));
+			// The cast's clip strikes halfway and ends the work at its end (Wizard.GetAnimationSpeed stretches it to the work's time).
 			wizard.castClip = new AnimationClip("druidCast", 2f);
+			wizard.castClip.events = new[]
+			{
+				new AnimationEvent { time = 1f, functionName = "SpawnCastEffect" },
+				new AnimationEvent { time = 2f, functionName = "CastEffectEnded" }
+			};
+			wizard.animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { wizard.castClip } };
 			wizard.ico_res = Kit.Sprite("IcoRes", go, "", false);
 			return wizard;
 		}

@@ -139,6 +139,13 @@ namespace TimeManagerEngine
 			{
 			case ActionType.Act_Res_Take:
 			case ActionType.Act_Obst_Remove:
+				if (obj.IsFern)
+				{
+					// It opens the way for a while, then closes it again.
+					(obj as Obstacle).FernOpened();
+					obj.StartCoroutine("FernIdle");
+					break;
+				}
 				GameLogicManager.I.ObjectDestroying(obj);
 				PathPoint point = obj.ObjectPathPoint;
 				obj.DeInit(true);
@@ -161,8 +168,23 @@ namespace TimeManagerEngine
 					(obj as Farm).Restore();
 					CountTask(obj.ObjectType);
 				}
+				else
+				{
+					if (obj is Portal)
+						(obj as Portal).Activate();
+					else if (obj is GardenTree)
+						(obj as GardenTree).SetState(GardenTree.State.sprout);
+					else
+						obj.SendMessage("Restore");
+					CountTask(obj.ObjectType);
+				}
 				break;
 			case ActionType.Act_Obj_Upgrade:
+				if (obj is GardenTree)
+				{
+					(obj as GardenTree).SetState(GardenTree.State.tree);
+					break;
+				}
 				GameLogicManager.I.ObjectDestroying(obj);
 				obj.DeInit(true);
 				BaseObject upgraded = ObjectsManager.I.CreateObject(GameConsts.GetUpgradeType(obj.ObjectType), obj.ObjectPathPoint, obj.transform.position);
@@ -187,11 +209,32 @@ namespace TimeManagerEngine
 		}
 
 		/// <summary>
+		/// The objects whose task goes by another name.
+		/// </summary>
+		static readonly Dictionary<ObjectType, TaskType> otherTasks = new Dictionary<ObjectType, TaskType>
+		{
+			{ ObjectType.Obj_Portal, TaskType.enable_portal },
+			{ ObjectType.Obj_FishNet, TaskType.restore_net },
+			{ ObjectType.Obj_Behives, TaskType.restore_beehive },
+			{ ObjectType.Obj_Stoneheadge, TaskType.build_megalith },
+			{ ObjectType.Obj_WaterColumn, TaskType.restore_well },
+			{ ObjectType.Obst_Waterlily, TaskType.restore_lotus },
+			{ ObjectType.Obst_Signalfire, TaskType.burn_signal_fire },
+			{ ObjectType.Obst_Table, TaskType.set_table }
+		};
+
+		/// <summary>
 		/// The level's task that an object done counts for, found by name: remove_stone for Obst_Stone02,
 		/// build_mill01 for Obj_Mill01, build_worker_house02 for Obj_House02 and so on.
 		/// </summary>
 		void CountTask(ObjectType type)
 		{
+			TaskType named;
+			if (otherTasks.TryGetValue(type, out named))
+			{
+				TaskManager.I.IncreaseTask(named, 1);
+				return;
+			}
 			string name = type.ToString().ToLower();
 			string[] candidates;
 			if (name.StartsWith("obst_"))

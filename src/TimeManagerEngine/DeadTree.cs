@@ -6,5 +6,12 @@ namespace TimeManagerEngine
 	{
 		[HideInInspector]
 		public bool isRestored;
+
+		public void Restore()
+		{
+			isRestored = true;
+			spriteObject.SetSprite(objectsAtlas, spriteObject.CurrentSprite.name.Replace("_burnen", string.Empty));
+			spriteObject.ForceCreateCollider();
+		}
 	}
 }

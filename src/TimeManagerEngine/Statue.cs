@@ -6,5 +6,12 @@ namespace TimeManagerEngine
 	{
 		[HideInInspector]
 		public bool isRestore;
+
+		public void Restore()
+		{
+			isRestore = true;
+			spriteObject.SetSprite(objectsAtlas, spriteObject.CurrentSprite.name + "_restored");
+			spriteObject.ForceCreateCollider();
+		}
 	}
 }

@@ -106,7 +106,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
+		// As Unity's, the time is kept in double (timeAsDouble): a long session's float time does not drift.
+		public static double timeAsDouble { get; internal set; }
+		public static float time { get { return (float)timeAsDouble; } }
 		public static float timeScale = 1f;
 	}
 

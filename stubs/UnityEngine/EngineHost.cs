@@ -84,7 +84,7 @@ namespace UnityEngine
 		public static void Frame(float dt)
 		{
 			Time.deltaTime = dt;
-			Time.time += dt;
+			Time.timeAsDouble += dt;
 			if (pendingAsync != null && pendingAsync.allowSceneActivation)
 			{
 				var op = pendingAsync;
