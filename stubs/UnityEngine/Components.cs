@@ -158,7 +158,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		public bool mute;
-		public float pitch = 1f;
 		float startTime = -1f;
 
 		public bool isPlaying
@@ -175,12 +174,6 @@ namespace UnityEngine
 		{
 			startTime = -1f;
 		}
-
-		public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
-		{
-			clip = oneShot;
-			Play();
-		}
 	}
 
 	public class AudioListener : Behaviour
@@ -196,7 +189,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public int sortingOrder;
 	}
 
 	public class MeshRenderer : Renderer

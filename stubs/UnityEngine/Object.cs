@@ -63,13 +63,6 @@ namespace UnityEngine
 			return (T)Cloner.Clone(original, parent);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			var clone = Cloner.Clone(original, null);
-			GameObjectOf(clone).transform.position = position;
-			return clone;
-		}
-
 		internal static GameObject GameObjectOf(Object o)
 		{
 			return o as GameObject ?? ((Component)o).gameObject;
@@ -344,11 +337,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return _enabled && go.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -403,16 +391,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time)
 		{
 			EngineHost.invokes.Add(new EngineHost.Invocation { target = this, method = methodName, time = Time.time + time });
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			EngineHost.invokes.RemoveAll(i => i.target == this && i.method == methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 
@@ -487,11 +465,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToList().GetEnumerator();
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			localPosition += translation;
 		}
 	}
 
