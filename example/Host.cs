@@ -79,21 +79,29 @@ namespace DayD.Example
 		}
 
 		/// <summary>
-		/// The object at the path as GameObject.Find finds it; "path#n" is the n-th of several objects at that path.
+		/// The object at the path among these; "path#n" is the n-th of several objects at that path, as `show` numbers them.
 		/// </summary>
-		static GameObject Find(string path)
+		static GameObject Find(string path, IEnumerable<Transform> among)
 		{
 			int hash = path.LastIndexOf('#');
-			if (hash < 0)
-				return GameObject.Find(path);
-			string basePath = path.Substring(0, hash);
-			int n = int.Parse(path.Substring(hash + 1));
-			return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => PathOf(t) == basePath).Select(t => t.gameObject).ElementAtOrDefault(n - 1);
+			string basePath = hash < 0 ? path : path.Substring(0, hash);
+			int n = hash < 0 ? 1 : int.Parse(path.Substring(hash + 1));
+			return among.Where(t => PathOf(t) == basePath).Select(t => t.gameObject).ElementAtOrDefault(n - 1);
+		}
+
+		static IEnumerable<Transform> All()
+		{
+			return UnityEngine.Object.FindObjectsOfType<Transform>();
+		}
+
+		static IEnumerable<Transform> Clickables()
+		{
+			return All().Where(t => Clickable(t.gameObject));
 		}
 
 		static void Click(string path, TextWriter output)
 		{
-			GameObject go = Find(path);
+			GameObject go = Find(path, Clickables()) ?? Find(path, All());
 			if (go == null)
 			{
 				output.WriteLine("nothing at " + path);
@@ -126,7 +134,7 @@ namespace DayD.Example
 
 		static T Find<T>(string path, TextWriter output) where T : Component
 		{
-			GameObject go = Find(path);
+			GameObject go = Find(path, All());
 			T component = go == null ? null : go.GetComponent<T>();
 			if (component == null)
 				output.WriteLine("no " + typeof(T).Name + " at " + path);
@@ -148,10 +156,7 @@ namespace DayD.Example
 			foreach (var image in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())
 				if (image.sprite != null)
 					output.WriteLine("image " + PathOf(image.transform) + ": " + image.sprite.name);
-			var clickable = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>().Select(i => i.transform)
-				.Concat(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Select(b => b.transform))
-				.Where(t => Clickable(t.gameObject));
-			foreach (var group in clickable.GroupBy(PathOf))
+			foreach (var group in Clickables().GroupBy(PathOf))
 			{
 				if (group.Count() == 1)
 					output.WriteLine("click " + group.Key);

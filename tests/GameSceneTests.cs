@@ -64,7 +64,9 @@ public class GameSceneTests
 
 		Session.Do("click Game/GUI/BottomPanel/Pause", "click " + Windows + "PausePanel/Settings");
 		Assert.Contains("click " + Windows + "SettingsPanel/Ok", Session.Show());
-		Session.Do("click " + Windows + "SettingsPanel/Ok", "click Game/GUI/BottomPanel/Pause");
+		Session.Do("click " + Windows + "SettingsPanel/Ok");
+		Assert.Contains("click " + Windows + "PausePanel/Continue", Session.Show());
+		Assert.Equal(0f, AppTimer.I.gameTimeScale);
 
 		Session.Do("click " + Windows + "PausePanel/Restart", "click " + Windows + "ConfirmPanel/Yes", "wait 2");
 		Assert.Equal("Game_temp", Application.loadedLevelName);

@@ -56,7 +56,11 @@ namespace TimeManagerEngine
 		public void OnButtonOk_Clicked()
 		{
 			Player.I.Save();
-			wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.HideWnd(this, true, false);
+			// в игре настройки открыты из паузы: возвращаемся в неё
+			if (wqLocalSingletonBehaviour<GameGUIManager>.Instance != null)
+				wqLocalSingletonBehaviour<GameGUIManager>.Instance.windowManager.ChangeWndTo("PausePanel", true, true, true);
+			else
+				wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.HideWnd(this, true, false);
 		}
 	}
 }

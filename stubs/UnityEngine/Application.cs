@@ -22,7 +22,8 @@ namespace UnityEngine
 		English,
 		French,
 		German,
-		Russian
+		Russian,
+		Unknown
 	}
 
 	public static class Application
@@ -35,9 +36,23 @@ namespace UnityEngine
 			get { return RuntimePlatform.LinuxPlayer; }
 		}
 
+		/// <summary>As Unity on Linux: the language of the locale, LC_ALL else LANG (ru_RU.UTF-8 is Russian).</summary>
 		public static SystemLanguage systemLanguage
 		{
-			get { return SystemLanguage.English; }
+			get
+			{
+				string locale = Environment.GetEnvironmentVariable("LC_ALL");
+				if (string.IsNullOrEmpty(locale))
+					locale = Environment.GetEnvironmentVariable("LANG") ?? "";
+				switch (locale.Split('_', '.', '@')[0])
+				{
+				case "en": return SystemLanguage.English;
+				case "fr": return SystemLanguage.French;
+				case "de": return SystemLanguage.German;
+				case "ru": return SystemLanguage.Russian;
+				default: return SystemLanguage.Unknown;
+				}
+			}
 		}
 
 		public static string streamingAssetsPath
