@@ -74,6 +74,29 @@ public class EnemiesAndBoostsTests
 	}
 
 	[Fact]
+	public void AClawAtItsDenTakesAClickAndWhenItMeetsTwoWorkersItCatchesOneAndTheOtherBeatsTheBoss()
+	{
+		Session.PlayLevel(34);
+		Session.Do("click Game/GUI/TutorialToggle", "click Game/GUI/Windows/ConfirmPanel/Yes");
+		const string Click = "click Game/Objects/";
+		Session.Do(Click + "Obst_Wood01(Clone)", Click + "Res_Food(Clone)#1", Click + "Res_Food(Clone)#2", "wait 15",
+			Click + "Obst_Stone01(Clone)", Click + "Res_Gem(Clone)#1", Click + "Res_Food(Clone)#1", "wait 26");
+		DDClaw claw = UnityEngine.Object.FindObjectsOfType<DDClaw>().Single();
+		Vector3 den = claw.info.path.points[0].point.PointPosition;
+		Assert.Equal(new Vector2(den.x, den.y), (Vector2)claw.transform.position);
+		Session.Click(claw.uiItem);
+
+		// The two workers sent to the boss meet the claw together: it catches one, the other does the stage.
+		Session.Do(Click + "Res_Gem(Clone)#1", "wait 15");
+		Obstacle boss = Session.Objects<Obstacle>(ObjectType.Obst_Dinozaur_bos).Single();
+		Session.Click(boss);
+		Until(() => boss.additionalInfo_1 == 0, 30f);
+		Player.I.AddResources(new ResourcesAmount { food = 100, gem = 100 });
+		Session.Click(boss);
+		Until(() => !boss, 60f);
+	}
+
+	[Fact]
 	public void AGremlinStunsAWorkerAndDrivingItAwayEarnsItsTrophyInExpertMode()
 	{
 		Session.ToMap();

@@ -90,6 +90,7 @@ namespace TimeManagerEngine
 			{
 				DDClaw claw = DDObjectsPool.GetClaw().GetComponent<DDClaw>();
 				claw.info = info;
+				claw.ObjectPathPoint = info.path.points[0].point;
 				if (started.Contains(claw))
 				{
 					claw.CopyStart();

@@ -27,7 +27,9 @@ namespace UnityEngine
 				{
 					var a = colliders[i];
 					var b = colliders[j];
-					if (Vector2.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius)
+					// As Unity: a collider turned off by an earlier callback of the step touches nothing more.
+					if (!a.enabled || !b.enabled || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy
+						|| Vector2.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius)
 						continue;
 					now.Add((a, b));
 					if (touching.Contains((a, b)))
