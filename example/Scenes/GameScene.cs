@@ -10,9 +10,6 @@ namespace DayD.Example
 	/// </summary>
 	static class GameScene
 	{
-		// Levels shipped in StreamingAssets/Levels; DDMissionImplamentation has a mission for each.
-		public static readonly int[] ShippedLevels = { 1, 2, 3, 5, 6, 7, 8, 11, 12, 14, 16, 21, 30, 34 };
-
 		public static void Build()
 		{
 			Globals.Build();
@@ -97,8 +94,8 @@ namespace DayD.Example
 
 			var missions = Kit.Add<DDMissionImplamentation>(Kit.Obj("Missions", gui));
 			missions.missions = new List<GameObject>();
-			for (int level = 1; level <= ShippedLevels[ShippedLevels.Length - 1]; level++)
-				missions.missions.Add(System.Array.IndexOf(ShippedLevels, level) < 0 ? null : Kit.Sprite("Mission" + level.ToString("D2"), missions.gameObject, "mission_" + level.ToString("D2"), false).gameObject);
+			for (int level = 1; level <= Player.MAX_LEVEL; level++)
+				missions.missions.Add(Kit.Sprite("Mission" + level.ToString("D2"), missions.gameObject, "mission_" + level.ToString("D2"), false).gameObject);
 
 			StartPanel(windows, boostsAnim);
 			var startMessage = Kit.Window<StartMessage>("StartMessage", windows);
