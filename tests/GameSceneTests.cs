@@ -111,4 +111,23 @@ public class GameSceneTests
 		Assert.Contains("sprite Game/Objects/", shown);
 		Assert.Contains(Object.FindObjectsOfType<House>(), h => h.workers.Count == h.level);
 	}
+
+	[Fact]
+	public void EveryLevelFromOneToFiftyLoadsItsTasksStartPanelAndMission()
+	{
+		Session.ToLevel(1);
+		for (int level = 1; level <= Player.MAX_LEVEL; level++)
+		{
+			Player.I.MaxAvailableLevel = level;
+			Player.I.CurrentLevel = level;
+			Application.LoadLevel("Game_temp");
+			string shown = Session.Do("wait 1", "show");
+			Assert.Contains("text " + Windows + "StartPanel/Title: Level " + level, shown);
+			Assert.Equal(4, TaskManager.I.taskType.Length);
+			for (int i = 0; i < TaskManager.I.taskType.Length; i++)
+				Assert.Contains("text " + Windows + "StartPanel/Task" + (i + 1) + "/Text: ^c620F" + LocalizationManager.GetLocalizedString(GameConsts.TaskToString(TaskManager.I.taskType[i])) + "^c00DF (" + TaskManager.I.taskAmount[i] + ")", shown);
+			Session.Do("click " + Windows + "StartPanel/Ok");
+			Assert.True(GameObject.Find("Game/GUI/Missions/Mission" + level.ToString("D2")).activeSelf);
+		}
+	}
 }
