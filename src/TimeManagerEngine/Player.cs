@@ -459,14 +459,18 @@ namespace TimeManagerEngine
 		{
 			if (string.IsNullOrEmpty(_configPath))
 				_configPath = GetConfigPath();
+			data = null;
 			if (File.Exists(_configPath + "/player_config.dat"))
 			{
 				var binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-				var file = File.Open(_configPath + "/player_config.dat", FileMode.Open);
-				data = (GameData)binaryFormatter.Deserialize(file);
-				file.Close();
+				binaryFormatter.Binder = new PlayerProfileBinder();
+				using (var file = File.Open(_configPath + "/player_config.dat", FileMode.Open))
+				{
+					try { data = (GameData)binaryFormatter.Deserialize(file); }
+					catch (System.Runtime.Serialization.SerializationException) { }
+				}
 			}
-			else
+			if (data == null)
 			{
 				data = new GameData();
 				data.musicVolume = 50;
@@ -501,6 +505,26 @@ namespace TimeManagerEngine
 			if (SystemInfo.operatingSystem.Contains("Windows 7") || SystemInfo.operatingSystem.Contains("Windows Vista") || SystemInfo.operatingSystem.Contains("Windows 10"))
 				return Application.persistentDataPath + @"/../../../Roaming/" + _gameStudioName + "/" + _productName;
 			return Application.persistentDataPath;
+		}
+	}
+	/// <summary>
+	/// Lets the saved profile bring back only the types it is made of, so that a replaced file makes no other object.
+	/// </summary>
+	class PlayerProfileBinder : System.Runtime.Serialization.SerializationBinder
+	{
+		static readonly string[] profileTypes = {
+			"TimeManagerEngine.GameData",
+			"TimeManagerEngine.PlayerData",
+			"System.Collections.Generic.Dictionary`2[System.String,TimeManagerEngine.PlayerData]",
+			"System.Collections.Generic.KeyValuePair`2[System.String,TimeManagerEngine.PlayerData]",
+			"System.Collections.Generic.GenericEqualityComparer`1[System.String]" };
+
+		public override System.Type BindToType(string assemblyName, string typeName)
+		{
+			System.Type type = System.Type.GetType(typeName + ", " + assemblyName);
+			if (type == null || !profileTypes.Contains(type.ToString()))
+				throw new System.Runtime.Serialization.SerializationException(typeName + " is no part of a player's profile");
+			return type;
 		}
 	}
 	[System.Serializable]
