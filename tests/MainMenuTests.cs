@@ -105,6 +105,13 @@ public class MainMenuTests
 		Assert.Equal("music_main_menu", Session.AudioSources()[0].clip.name);
 		Assert.True(Session.AudioSources()[0].volume > 0f);
 		Assert.DoesNotContain("Button: music_pause", Session.Show());
+
+		// A second track started while the first plays is not cut off when the first one would have ended.
+		Session.Do(track, "wait 30", track.Replace("#1", "#2"), "wait 40");
+		Assert.Equal("music_jungle", extras.clip.name);
+		Assert.True(extras.volume > 0f);
+		Assert.Equal(0f, Session.AudioSources()[0].volume);
+		Assert.Contains("Button: music_pause", Session.Show());
 	}
 
 	[Fact]

@@ -73,6 +73,7 @@ namespace TimeManagerEngine
         public void StopAllTasks()
         {
             StopAllCoroutines();
+            gameMusicPlayingNow = false;
         }
 
 #region Play/Stop Sounds
@@ -87,14 +88,14 @@ namespace TimeManagerEngine
             }
             else
             {
+                if (!cachedAudioClipEntities.ContainsKey(soundId))
+                    return;
+
                 if (freeSoundSources.Count == 0)
                     freeSoundSources.Add(CreateNewAudioSource(false));
 
                 AudioSource cachedAvailableAudioSource  = freeSoundSources[0];
                 freeSoundSources.Remove(cachedAvailableAudioSource);
-
-                if (!cachedAudioClipEntities.ContainsKey(soundId))
-                    return;
 
                 cachedAvailableAudioSource.clip         = cachedAudioClipEntities[soundId].TargetAudioClip;
                 cachedAvailableAudioSource.volume       = (cachedAudioClipEntities[soundId].Volume * (Player.Instance.SoundVolume / 100f));
@@ -269,6 +270,8 @@ namespace TimeManagerEngine
 
         public void StartPlayExtrasMusic(AudioClipId clipId)
         {
+            if (_extrasCoroutine != null)
+                StopCoroutine(_extrasCoroutine);
             _extrasCoroutine = StartCoroutine(PlayExtrasMusic(clipId));
         }
 
