@@ -90,6 +90,11 @@ public class SpecialObjectsTests
 		WaterColumn column = One<WaterColumn>(ObjectType.Obj_WaterColumn);
 		Obstacle[] fires = Session.Objects<Obstacle>(ObjectType.Obst_Fire);
 		AllFree();
+		// With no well to draw water from, the worker sent to a fire comes back and the fire can be chosen again.
+		column.isDestroyed = true;
+		Session.Click(fires[0]);
+		AllFree();
+		column.isDestroyed = false;
 		Session.Click(fires[0]);
 		Session.Click(fires[1]);
 		Until(() => column.queueWorker.Count == 2);

@@ -208,8 +208,8 @@ namespace TimeManagerEngine
 				{
 					if (num >= level)
 					{
+						Player.I.FiremanReseved += level - _firemansCount;
 						_firemansCount = level;
-						Player.I.FiremanReseved += level;
 					}
 					else
 					{
@@ -331,7 +331,8 @@ namespace TimeManagerEngine
 
 		public void GetIcon(int fireman)
 		{
-			anim_workerAtHome.Play();
+			if (fireman > 0)
+				anim_workerAtHome.Play();
 			for (int i = 1; i <= fireman; i++)
 			{
 				Transform transform = base.transform.Find("IconUnitDis0" + i);

@@ -80,6 +80,9 @@ namespace TimeManagerEngine
 
 					StartRunToObject(WaterColumnReached, curPath, targetWaterColumn);
 				}
+				else
+					//-- нет столба воды с путем: отменяем работу, когда работник уже в очереди действий
+					Invoke("GoHome", 0f);
 			}
 			else
 			{
