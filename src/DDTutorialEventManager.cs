@@ -17,6 +17,11 @@ public class DDTutorialEventManager : MonoBehaviour {
         DDay.DDObjectsPool.ClawActivate += DDTutorialEvent;
     }
 
+    void OnDestroy () {
+        DDay.DDObjectsPool.LizardActivate -= DDTutorialEvent;
+        DDay.DDObjectsPool.ClawActivate -= DDTutorialEvent;
+    }
+
     public void DDTutorialEvent(string eventName)
     {
         switch (eventName)

@@ -84,6 +84,7 @@ namespace DDay
 		{
 			if (TimeManagerEngine.wqLocalSingletonBehaviour<TimeManagerEngine.ActionsQueueManager>.Inited)
 				TimeManagerEngine.wqLocalSingletonBehaviour<TimeManagerEngine.ActionsQueueManager>.I.RemoveAction(TimeManagerEngine.ActionType.Act_Obj_Demolish, this);
+			TimeManagerEngine.wqGlobalSingletonBehaviour<TimeManagerEngine.AppTimer>.I.event_GameTimeScaleChanged -= HandleGameTimeScaleChanged;
 		}
 
 		public void HandleOnSoundsVolumeChanged()

@@ -127,6 +127,8 @@ namespace TimeManagerEngine
 
 		public void RemoveAction(ActionType action, BaseObject obj)
 		{
+			foreach (QueuedAction queued in queue.Where(a => a.action == action && a.obj == obj && a.workPanel != null))
+				ActionPanelsManager.I.HideWorkPanel(queued.workPanel);
 			queue.RemoveAll(a => a.action == action && a.obj == obj);
 		}
 

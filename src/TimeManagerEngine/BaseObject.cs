@@ -190,7 +190,7 @@ public class BaseObject:MonoBehaviour
 						}
 						else
 						{
-							if(objectsAtlas.GetSpriteIdByName(name + "_snow")==0)
+							if(gameObject.GetComponent<AtlasPicker>() == null || gameObject.GetComponent<AtlasPicker>().ObjectsAtlasSnow.GetSpriteIdByName(name + "_snow")==0)
 							{
 								spriteObject.SetSprite(objectsAtlas,name);
 							}

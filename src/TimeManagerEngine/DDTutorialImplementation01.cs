@@ -218,8 +218,14 @@ namespace TimeManagerEngine
                 if (this.cachedWorker != null)
                 {
                     this.cachedWorker.unitReturnedHome_event -= this.HandleWorkerReturnedHome;
+                    this.cachedWorker.unitReturnedHome_event -= this.AfterStoneAdded;
+                    this.cachedWorker.unitReturnedHome_event -= this.ActivateArrow;
+                    this.cachedWorker.unitReturnedHome_event -= this.AfterPitRemoved;
+                    this.cachedWorker.unitReturnedHome_event -= this.AfterPitRemovedTen;
                 }
             }
+            if (this.cachedWorker != null)
+                this.cachedWorker.unitReturnedHome_event -= this.AfterStoneReturn;
 
             if (this.noWayPanelEventAssociated)
             {

@@ -25,6 +25,7 @@ namespace TimeManagerEngine
             }
             if (this.cachedWorkerEventAssociated == false)
             {
+                this.cachedWorker = System.Array.Find(GameObject.FindObjectsOfType<House>(), house => house.IsHouse).workers[0] as Worker;
                 this.cachedWorker.unitReturnedHome_event += this.HandleWorkerReturnedHome;
                 this.cachedWorkerEventAssociated = true;
             }

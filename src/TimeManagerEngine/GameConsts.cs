@@ -729,7 +729,7 @@ namespace TimeManagerEngine
 			case TaskType.remove_troll:
 				return "goal_txt_goal59";
 			case TaskType.restore_castle:
-                return "goal_txt_goal57";
+                return "goal_txt_goal58";
 
             case TaskType.remove_bonfire:
 				return "goal_txt_goal09";

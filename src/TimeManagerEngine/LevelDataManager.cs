@@ -32,6 +32,7 @@ namespace TimeManagerEngine
                 yield return www;
 
                 json = www.text;
+                www.Dispose();
             }
             else
             {

@@ -9,6 +9,10 @@ namespace TimeManagerEngine
 	    private bool m_Show = false;
 	    private bool m_Hide = false;
 
+	    protected override void Awake()
+	    {
+	        m_Animation = GetComponent<Animation>();
+	    }
 
 	    protected override void OnStartShow()
 	    {

@@ -65,7 +65,7 @@ namespace TimeManagerEngine
 				player.CurrentLevel = 50;
 			}
 			if (levelNum > 50)
-			if (player.CurrentLevel < 50)
+			if (player.CurrentLevel <= 50)
 			{
 				player.CurrentLevel = 51;
 			}

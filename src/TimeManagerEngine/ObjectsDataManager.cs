@@ -163,6 +163,7 @@ namespace TimeManagerEngine
 				yield return www;
 
 				data = ConfigParser.GetConfigData(www.text);
+				www.Dispose();
 			}
 			else
 			{

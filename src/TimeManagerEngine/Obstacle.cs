@@ -166,7 +166,6 @@ namespace TimeManagerEngine
 		{
 			wqGlobalSingletonBehaviour<AudioManager>.I.PlaySound(AudioClipId.sound_fern_opened);
 			fernAnimator.SetBool("IsOpened", true);
-			base.objectPathPoint.PointObjects.Remove(this);
 			base.GetComponent<MeshCollider>().enabled = false;
 			if (objectPathPoint != null)
 			{

@@ -138,6 +138,8 @@ namespace TimeManagerEngine
 				}
 			}
 
+			if (highlightingCoroutine != null)
+				StopCoroutine(highlightingCoroutine);
 			highlightingCoroutine = animateHighlight();
 			StartCoroutine(highlightingCoroutine);
 		}

@@ -57,6 +57,11 @@ namespace TimeManagerEngine
 			AppTimer.I.event_GameTimeScaleChanged += this.HandleGameTimeScaleChanged;
 		}
 
+		void OnDestroy()
+		{
+			AppTimer.I.event_GameTimeScaleChanged -= this.HandleGameTimeScaleChanged;
+		}
+
 		/// <summary>
 		/// Построить путь к целевому объекту.
 		/// </summary>

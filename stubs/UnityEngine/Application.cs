@@ -241,7 +241,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reads local files only (no network here).</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public readonly string text;
 		public readonly byte[] bytes;
@@ -273,6 +273,11 @@ namespace UnityEngine
 		public static string EscapeURL(string s)
 		{
 			return Uri.EscapeDataString(s);
+		}
+
+		/// <summary>Nothing to release: the file is read whole when the WWW is made.</summary>
+		public void Dispose()
+		{
 		}
 	}
 }

@@ -58,6 +58,7 @@ namespace DDay.Localization
 				//3
 				byte[] bytes = new byte[fileStream.Length];
 				fileStream.Read(bytes, 0, (int)fileStream.Length);
+				fileStream.Close();
 				
 				tex.LoadImage(bytes); 
 				
