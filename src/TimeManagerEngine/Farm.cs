@@ -20,8 +20,7 @@ namespace TimeManagerEngine
 
 		public override void Init(ObjectType objType)
 		{
-			int solidInfoAddon = (int)objType - 43;
-			farmType = (FarmType)solidInfoAddon;
+			farmType = (FarmType)(objType - ObjectType.Build_FarmWater);
 			isDestroyed = (additionalInfo_1 == 1);
 			productionCompleted = false;
 			base.Init(objType);
@@ -37,10 +36,10 @@ namespace TimeManagerEngine
 
 		public void InitFarm()
 		{
-			timeBetweenProduct = wqLocalSingletonBehaviour<ObjectsDataManager>.Instance.GetProductionTime(base.ObjectType);
+			timeBetweenProduct = wqLocalSingletonBehaviour<ObjectsDataManager>.Instance.GetProductionTime(ObjectType);
 			timeSinceLastProduct = 0f;
 			productionCompleted = false;
-			spriteObject.SetSprite(objectsAtlas, GetSpriteName(base.ObjectType, additionalInfo_1, additionalInfo_2) + "_norn");
+			spriteObject.SetSprite(objectsAtlas, GetSpriteName(ObjectType, additionalInfo_1, additionalInfo_2) + "_norn");
 		}
 
 		protected override void Update()
@@ -50,17 +49,16 @@ namespace TimeManagerEngine
 			{
 				return;
 			}
-			AppTimer instance = wqGlobalSingletonBehaviour<AppTimer>.I;
-			timeSinceLastProduct += instance.gameDTime * wqLocalSingletonBehaviour<BoostsManager>.I.WorkSpeedCoeff;
+			timeSinceLastProduct += AppTimer.I.gameDTime * wqLocalSingletonBehaviour<BoostsManager>.I.WorkSpeedCoeff;
 			if (timeSinceLastProduct >= timeBetweenProduct)
 			{
 				productionCompleted = true;
-				spriteObject.SetSprite(objectsAtlas, GetSpriteName(base.ObjectType, additionalInfo_1, additionalInfo_2));
+				spriteObject.SetSprite(objectsAtlas, GetSpriteName(ObjectType, additionalInfo_1, additionalInfo_2));
 			}
 			if (!productionCompleted && !isEffectPlaying && timeSinceLastProduct >= timeBetweenProduct - effTimeOff)
 			{
 				isEffectPlaying = true;
-				effectPos = base.transform.position;
+				effectPos = transform.position;
 				effectPos.z -= 20f;
 				effect = wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_FarmGrow, effectPos);
 				effect.OnFinishEffect += HandleOnFinishEffect;

@@ -40,28 +40,28 @@ namespace TimeManagerEngine
 			base.Init(objType);
 			if (Player.I.snow == 1)
 			{
-				base.GetComponent<tk2dSprite>().SetSprite("market_snow");
+				GetComponent<tk2dSprite>().SetSprite("market_snow");
 			}
 			lights.ForEach(delegate(GameObject lightObject)
 			{
 				ToggleLight(lightObject, Random.value < 0.5f);
 			});
 			type_from = (ResourceType)(additionalInfo_1 / 1000);
-			int num = additionalInfo_1 % 1000;
+			int fromAmount = additionalInfo_1 % 1000;
 			type_to = (ResourceType)(additionalInfo_2 / 1000);
-			int num2 = additionalInfo_2 % 1000;
+			int toAmount = additionalInfo_2 % 1000;
 			lbl_title.text = LocalizationManager.GetLocalizedString("game_hnt_market");
 			lbl_title.Commit();
 			icon_from.SetIcon(type_from);
-			lbl_from.text = num.ToString();
+			lbl_from.text = fromAmount.ToString();
 			lbl_from.Commit();
 			res_from = new ResourcesAmount();
-			res_from[type_from] = num;
+			res_from[type_from] = fromAmount;
 			icon_to.SetIcon(type_to);
-			lbl_to.text = num2.ToString();
+			lbl_to.text = toAmount.ToString();
 			lbl_to.Commit();
 			res_to = new ResourcesAmount();
-			res_to[type_to] = num2;
+			res_to[type_to] = toAmount;
 		}
 
 		private void ToggleLight(GameObject light, bool isEnabled)
@@ -72,7 +72,7 @@ namespace TimeManagerEngine
 				Schedule.Action(delegate
 				{
 					ToggleLight(light, !isEnabled);
-				}, Random.Range(5f, 15f));
+				}, Random.Range(MinTimeToToggleLight, MaxTimeToToggleLight));
 			}
 		}
 

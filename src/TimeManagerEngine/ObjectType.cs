@@ -49,7 +49,7 @@ namespace TimeManagerEngine
 		kObject_Enemy_Claw,
 		kObject_Enemy_Gremlin,
 
-		// Farm.Init takes (int)type - 43 as its FarmType: the farms follow Build_FarmWater in FarmType's order.
+		// Farm.Init takes type - Build_FarmWater as its FarmType: the farms follow Build_FarmWater in FarmType's order.
 		Build_FarmWater = 43,
 		Obj_Farm01,
 		Obj_Farm02,

@@ -32,40 +32,40 @@ namespace TimeManagerEngine
 			spriteObject.ForceCreateCollider();
 			if (GameConsts.IsTrex2(objType))
 			{
-				base.GetComponent<MeshCollider>().enabled = false;
+				GetComponent<MeshCollider>().enabled = false;
 			}
 			if (IsDinosaur || IsDinosaurBos || IsFatso || GameConsts.IsRaptor(objType))
 			{
-				base.gameObject.GetComponent<Flip2DObj>().FlipObject(additionalInfo_2);
+				gameObject.GetComponent<Flip2DObj>().FlipObject(additionalInfo_2);
 			}
 			if (IsFatso || IsDinosaur)
 			{
-				Transform transform = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_obstacle).transform;
-				transform.parent = base.transform;
-				transform.localPosition = Vector3.zero;
-				transform.name = "Fatso";
+				Transform fatso = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_obstacle).transform;
+				fatso.parent = transform;
+				fatso.localPosition = Vector3.zero;
+				fatso.name = "Fatso";
 				if (IsFatso)
 				{
-					transform.localPosition = Vector3.right * 33f;
-					base.transform.Find("WorkPoints").localScale = new Vector3(1.5f, 1.5f, 1f);
+					fatso.localPosition = Vector3.right * 33f;
+					transform.Find("WorkPoints").localScale = new Vector3(1.5f, 1.5f, 1f);
 				}
 				else if (IsDinosaur)
 				{
-					transform.localScale = new Vector3(1.5f, 1.5f, 1f);
-					base.transform.Find("WorkPoints").localScale = new Vector3(2f, 2f, 1f);
+					fatso.localScale = new Vector3(1.5f, 1.5f, 1f);
+					transform.Find("WorkPoints").localScale = new Vector3(2f, 2f, 1f);
 				}
-				transform.GetComponent<Collider>().enabled = false;
-				transform.GetComponent<MeshRenderer>().enabled = false;
+				fatso.GetComponent<Collider>().enabled = false;
+				fatso.GetComponent<MeshRenderer>().enabled = false;
 				if (additionalInfo_2 == 1)
 				{
-					Vector3 localScale = transform.localScale;
+					Vector3 localScale = fatso.localScale;
 					localScale.x *= -1f;
-					transform.localScale = localScale;
+					fatso.localScale = localScale;
 				}
 			}
 			if (IsDinosaurBos)
 			{
-				base.transform.Find("WorkPoints").localScale = new Vector3(2f, 2f, 1f);
+				transform.Find("WorkPoints").localScale = new Vector3(2f, 2f, 1f);
 			}
 			if (IsPaint || IsGate)
 			{
@@ -82,41 +82,41 @@ namespace TimeManagerEngine
 			if (IsFern)
 			{
 				renderer_pathBlocker.gameObject.SetActive(true);
-				Transform transform2 = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_fern).transform;
-				transform2.parent = base.transform;
-				transform2.localPosition = new Vector3(0f, 0f, 20f);
-				transform2.name = "fern";
+				Transform fern = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_fern).transform;
+				fern.parent = transform;
+				fern.localPosition = new Vector3(0f, 0f, 20f);
+				fern.name = "fern";
 				GetComponent<Renderer>().enabled = false;
 				if (additionalInfo_1 == 1)
 				{
-					transform2.localEulerAngles = new Vector3(15f, 180f, 330f);
+					fern.localEulerAngles = new Vector3(15f, 180f, 330f);
 				}
 				else if (additionalInfo_1 == 2)
 				{
-					transform2.localEulerAngles = new Vector3(15f, 180f, 15f);
+					fern.localEulerAngles = new Vector3(15f, 180f, 15f);
 				}
 				else if (additionalInfo_1 == 3)
 				{
-					transform2.localEulerAngles = new Vector3(15f, 180f, 60f);
+					fern.localEulerAngles = new Vector3(15f, 180f, 60f);
 				}
-				fernAnimator = transform2.gameObject.GetComponent<Animator>();
+				fernAnimator = fern.gameObject.GetComponent<Animator>();
 
-                    Transform transform3 = transform2.Find("IdleParticles");
-				if ((bool)transform3)
+                    Transform idleParticles = fern.Find("IdleParticles");
+				if (idleParticles)
 				{
-                    ParticleSystem component = transform3.GetComponent<ParticleSystem>();
-					if ((bool)component)
+                    ParticleSystem particles = idleParticles.GetComponent<ParticleSystem>();
+					if (particles)
 					{
 						switch (additionalInfo_1)
 						{
 						case 1:
-							component.startRotation = -0.52359879f;
+							particles.startRotation = -0.52359879f;
 							break;
 						case 2:
-							component.startRotation = 0f;
+							particles.startRotation = 0f;
 							break;
 						case 3:
-							component.startRotation = 0.2617994f;
+							particles.startRotation = 0.2617994f;
 							break;
 						}
 					}
@@ -128,36 +128,36 @@ namespace TimeManagerEngine
 			}
 			if (IsCrossbowPterodactel)
 			{
-				Transform transform4 = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_obstacle).transform;
-				transform4.parent = base.transform;
-				transform4.name = "pterodactel";
-				base.transform.localScale = new Vector3(-1f, 1f, 1f);
-				base.transform.localPosition -= new Vector3(150f, 150f, 0f);
-                    transform4.GetComponent<DDay.AtlasPicker>().PlayAnimation("pterodactyl_idle", true);
-				transform4.GetComponent<Collider>().enabled = false;
-				transform4.localPosition = new Vector3(-150f, 150f, -100f);
-				transform4.localScale = new Vector3(-1f, 1f, 1f);
+				Transform pterodactyl = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_obstacle).transform;
+				pterodactyl.parent = transform;
+				pterodactyl.name = "pterodactel";
+				transform.localScale = new Vector3(-1f, 1f, 1f);
+				transform.localPosition -= new Vector3(150f, 150f, 0f);
+                    pterodactyl.GetComponent<DDay.AtlasPicker>().PlayAnimation("pterodactyl_idle", true);
+				pterodactyl.GetComponent<Collider>().enabled = false;
+				pterodactyl.localPosition = new Vector3(-150f, 150f, -100f);
+				pterodactyl.localScale = new Vector3(-1f, 1f, 1f);
 				if (additionalInfo_2 == 1)
 				{
-					base.transform.position += Vector3.right * 300f;
-					base.transform.localScale = new Vector3(1f, 1f, 1f);
+					transform.position += Vector3.right * 300f;
+					transform.localScale = new Vector3(1f, 1f, 1f);
 				}
 			}
 			if (IsArcheopteryx)
 			{
-				Transform transform5 = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_obstacle).transform;
-				transform5.parent = base.transform;
-				transform5.name = "archeopteryx";
-				base.transform.localScale = new Vector3(-1f, 1f, 1f);
-				base.transform.localPosition -= new Vector3(150f, 150f, 0f);
-                    transform5.GetComponent<DDay.AtlasPicker>().PlayAnimation("archaeopteryx_idle", true);
-				transform5.GetComponent<Collider>().enabled = false;
-				transform5.localPosition = new Vector3(-150f, 150f, -100f);
-				transform5.localScale = new Vector3(-1f, 1f, 1f);
+				Transform archeopteryx = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_obstacle).transform;
+				archeopteryx.parent = transform;
+				archeopteryx.name = "archeopteryx";
+				transform.localScale = new Vector3(-1f, 1f, 1f);
+				transform.localPosition -= new Vector3(150f, 150f, 0f);
+                    archeopteryx.GetComponent<DDay.AtlasPicker>().PlayAnimation("archaeopteryx_idle", true);
+				archeopteryx.GetComponent<Collider>().enabled = false;
+				archeopteryx.localPosition = new Vector3(-150f, 150f, -100f);
+				archeopteryx.localScale = new Vector3(-1f, 1f, 1f);
 				if (additionalInfo_2 == 1)
 				{
-					base.transform.position += Vector3.right * 300f;
-					base.transform.localScale = new Vector3(1f, 1f, 1f);
+					transform.position += Vector3.right * 300f;
+					transform.localScale = new Vector3(1f, 1f, 1f);
 				}
 			}
 		}
@@ -165,11 +165,11 @@ namespace TimeManagerEngine
 		public void FernOpened()
 		{
 			wqGlobalSingletonBehaviour<AudioManager>.I.PlaySound(AudioClipId.sound_fern_opened);
-			fernAnimator.SetBool("IsOpened", true);
-			base.GetComponent<MeshCollider>().enabled = false;
+			fernAnimator.SetBool(kIsOpenedBoolName, true);
+			GetComponent<MeshCollider>().enabled = false;
 			if (objectPathPoint != null)
 			{
-				base.objectPathPoint.PointObjects.Remove(this);
+				objectPathPoint.PointObjects.Remove(this);
 			}
 			renderer_pathBlocker.gameObject.SetActive(false);
 		}
@@ -183,11 +183,11 @@ namespace TimeManagerEngine
 				currentTime += wqGlobalSingletonBehaviour<AppTimer>.I.gameDTime;
 				yield return null;
             }
-            fernAnimator.SetBool("IsOpened", false);
+            fernAnimator.SetBool(kIsOpenedBoolName, false);
 			GetComponent<MeshCollider>().enabled = true;
 			if (objectPathPoint != null)
 			{
-				base.objectPathPoint.PointObjects.Add(this);
+				objectPathPoint.PointObjects.Add(this);
 			}
 		}
 	}

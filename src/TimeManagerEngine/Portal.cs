@@ -19,8 +19,8 @@ namespace TimeManagerEngine
 			spriteObject.SetSprite("portal_green_disabled");
 			if (Player.I.snow == 1)
 			{
-                tk2dSprite component = GetComponent<tk2dSprite>();
-				component.Collection = GetComponent<DDay.AtlasPicker>().ObjectsAtlasSnow;
+                tk2dSprite sprite = GetComponent<tk2dSprite>();
+				sprite.Collection = GetComponent<DDay.AtlasPicker>().ObjectsAtlasSnow;
 				objectsAtlas = GetComponent<DDay.AtlasPicker>().ObjectsAtlasSnow;
 				spriteObject.SetSprite("portal_green_disabled_snow");
 			}
@@ -77,10 +77,10 @@ namespace TimeManagerEngine
 
 		private void CreateUnitTeleportedEffect()
 		{
-			tk2dSpriteAnimator component = GetComponent<tk2dSpriteAnimator>();
-            component.DefaultClipId = component.GetClipIdByName(GetComponent<tk2dSprite>().CurrentSprite.name);
-			component.Play();
-			effectPos = base.transform.position;
+			tk2dSpriteAnimator animator = GetComponent<tk2dSpriteAnimator>();
+            animator.DefaultClipId = animator.GetClipIdByName(GetComponent<tk2dSprite>().CurrentSprite.name);
+			animator.Play();
+			effectPos = transform.position;
 			effectPos.z -= 20f;
 			effect = wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_FarmGrow, effectPos);
 		}
