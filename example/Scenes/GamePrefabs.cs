@@ -200,7 +200,7 @@ namespace DayD.Example
 
 		/// <summary>
 		/// A house of workers, firemen, wizards or the humorist: the workers at home (their animation), an icon for each
-		/// worker at home and, for the fireman houses, an icon for each fireman not yet come (shown by House.GetIcon).
+		/// worker at home and, for the fireman houses, an icon for each fireman not yet come (shown by House.ShowFiremanIcons).
 		/// </summary>
 		static House House(ObjectType type)
 		{

@@ -38,7 +38,7 @@ namespace DDay
             UnityEngine.Vector3 pos = pathPoints[0].point.PointPosition;
             pos.z = TimeManagerEngine.BaseMoveableObject.WorkersLayer.z;
             SetPosition(pos);
-            temp();
+            RestartRunToNextPoint();
             TimeManagerEngine.wqGlobalSingletonBehaviour<TimeManagerEngine.AppTimer>.I.event_GameTimeScaleChanged += HandleGameTimeScaleChanged;
 			fakeWorkPoint.visualPoint.parent = modelTransfrom;
 			fakeWorkPoint.visualPoint.localPosition = new Vector3(0f, 0f, 80f);
@@ -62,7 +62,7 @@ namespace DDay
 			UnityEngine.Vector3 pos = pathPoints[0].point.PointPosition;
 			pos.z = TimeManagerEngine.BaseMoveableObject.WorkersLayer.z;
 			SetPosition(pos);
-			temp();
+			RestartRunToNextPoint();
 			TimeManagerEngine.wqGlobalSingletonBehaviour<TimeManagerEngine.AppTimer>.I.event_GameTimeScaleChanged += HandleGameTimeScaleChanged;
 			fakeWorkPoint.visualPoint.parent = modelTransfrom;
 			fakeWorkPoint.visualPoint.localPosition = new Vector3(0f, 0f, 80f);
@@ -102,7 +102,7 @@ namespace DDay
 			base.OnPathPointChanged();
 		}
 
-		void temp()
+		void RestartRunToNextPoint()
 		{
 			if ( isWaitingForFireman ) {
 				return;
@@ -172,7 +172,7 @@ namespace DDay
 
 			ObjectPathPoint = curPoint;
 			curPath = GetPathToPoint(nextPoint);
-			StartRunToObject(temp, curPath, null);
+			StartRunToObject(RestartRunToNextPoint, curPath, null);
 		}
 
 		public void PrepareForFireman() {
@@ -248,13 +248,13 @@ namespace DDay
 
 		}
 
-		void HandleGameTimeScaleChanged(float val)
+		void HandleGameTimeScaleChanged(float timeScale)
 		{
 			if ( animator == null ) {
 				return;
 			}
 			
-			if ( Mathf.Approximately ( val, 0f ) ) {
+			if ( Mathf.Approximately ( timeScale, 0f ) ) {
 				
 				prevAnimNameHash = animator.GetCurrentAnimatorStateInfo(0).fullPathHash;
 				prevAnimTime = animator.GetCurrentAnimatorStateInfo(0).normalizedTime;

@@ -226,7 +226,7 @@ public class BaseObject:MonoBehaviour
 		if(additionalInfo_3 == 1) DDay.DDTaskManager.AddToList(objectType,additionalInfo_1);
 	}
 		
-		bool Check()
+		bool HasStagesLeft()
 		{
 			if(GameConsts.IsObst_Waterlily(objectType) ||
 				GameConsts.IsFatso(objectType) ||
@@ -270,7 +270,7 @@ public class BaseObject:MonoBehaviour
 			tutorial7Action = null;
 		}
 
-		if(!Check()) {
+		if(!HasStagesLeft()) {
 				if(objectPathPoint != null) {
 					objectPathPoint.PointObjects.Remove(this);
 				}

@@ -57,22 +57,22 @@ namespace TimeManagerEngine
 
 		private void SetAnimation()
 		{
-			anim_workerAtHome = base.gameObject.GetComponentInChildren<BuildingAnimation>();
+			anim_workerAtHome = gameObject.GetComponentInChildren<BuildingAnimation>();
 			if (anim_workerAtHome != null && IsFiremanHouse && Player.I.snow == 1)
 			{
 				anim = anim_workerAtHome.gameObject.GetComponentInChildren<tk2dSpriteAnimator>();
 				if (anim != null)
 				{
-					string name = anim.DefaultClip.name;
-					anim.DefaultClipId = anim.GetClipIdByName(name + "_snow");
+					string clipName = anim.DefaultClip.name;
+					anim.DefaultClipId = anim.GetClipIdByName(clipName + "_snow");
 				}
 			}
 		}
 
 		private void SetSnowSprite()
 		{
-            tk2dSprite component = base.GetComponent<tk2dSprite>();
-			if (component == null)
+            tk2dSprite sprite = GetComponent<tk2dSprite>();
+			if (sprite == null)
 			{
 				return;
 			}
@@ -81,13 +81,13 @@ namespace TimeManagerEngine
 				switch (level)
 				{
 				case 1:
-					component.SetSprite("Time_machine1_snow");
+					sprite.SetSprite("Time_machine1_snow");
 					break;
 				case 2:
-					component.SetSprite("Time_machine2_snow");
+					sprite.SetSprite("Time_machine2_snow");
 					break;
 				case 3:
-					component.SetSprite("Time_machine3_snow");
+					sprite.SetSprite("Time_machine3_snow");
 					break;
 				}
 				return;
@@ -97,13 +97,13 @@ namespace TimeManagerEngine
 				switch (level)
 				{
 				case 1:
-					component.SetSprite("DinosaurStation_lvl1_snow__00000");
+					sprite.SetSprite("DinosaurStation_lvl1_snow__00000");
 					break;
 				case 2:
-					component.SetSprite("DinosaurStation_lvl2_snow_00000");
+					sprite.SetSprite("DinosaurStation_lvl2_snow_00000");
 					break;
 				case 3:
-					component.SetSprite("DinosaurStation_lvl3_snow__00000");
+					sprite.SetSprite("DinosaurStation_lvl3_snow__00000");
 					break;
 				}
 			}
@@ -124,21 +124,21 @@ namespace TimeManagerEngine
 				}
                 if (Player.I.CurrentLevel > 50)
                 {
-                    tk2dSprite component = base.GetComponent<tk2dSprite>();
-                    if (component == null)
+                    tk2dSprite sprite = GetComponent<tk2dSprite>();
+                    if (sprite == null)
                     {
                         return;
                     }
                     switch (level)
                     {
                         case 1:
-                            component.SetSprite("Time_machine1_broken");
+                            sprite.SetSprite("Time_machine1_broken");
                             break;
                         case 2:
-                            component.SetSprite("Time_machine2_broken");
+                            sprite.SetSprite("Time_machine2_broken");
                             break;
                         case 3:
-                            component.SetSprite("Time_machine3_broken");
+                            sprite.SetSprite("Time_machine3_broken");
                             break;
                     }
                 }
@@ -149,38 +149,38 @@ namespace TimeManagerEngine
 				{
 					SetSnowSprite();
 				}
-				int num = Player.I.ResourcesHave.fireman - Player.I.FiremanReseved;
-				if (Player.I.ResourcesHave.fireman > Player.I.FiremanReseved && GetCountInit(level))
+				int freeFiremen = Player.I.ResourcesHave.fireman - Player.I.FiremanReseved;
+				if (Player.I.ResourcesHave.fireman > Player.I.FiremanReseved && HasHiddenFiremanIcons(level))
 				{
-					if (num >= level)
+					if (freeFiremen >= level)
 					{
 						_firemansCount = level;
 						Player.I.FiremanReseved += level;
 					}
 					else
 					{
-						_firemansCount += num;
-						Player.I.FiremanReseved += num;
+						_firemansCount += freeFiremen;
+						Player.I.FiremanReseved += freeFiremen;
 					}
 				}
 				else
 				{
 					anim_workerAtHome.Stop();
 				}
-				GetIcon(_firemansCount);
+				ShowFiremanIcons(_firemansCount);
 				workerType = ResourceType.Res_Raptor;
 			}
 			else if (IsWizardHouse)
 			{
-				base.gameObject.GetComponent<Renderer>().enabled = false;
-				base.gameObject.GetComponent<MeshCollider>().enabled = false;
+				gameObject.GetComponent<Renderer>().enabled = false;
+				gameObject.GetComponent<MeshCollider>().enabled = false;
 				resources.wizard = 1;
 				workerType = ResourceType.Res_Wizard;
 			}
 			else if (IsHumoristHouse)
 			{
-				base.gameObject.GetComponent<Renderer>().enabled = false;
-				base.gameObject.GetComponent<MeshCollider>().enabled = false;
+				gameObject.GetComponent<Renderer>().enabled = false;
+				gameObject.GetComponent<MeshCollider>().enabled = false;
 				resources.humorist = 1;
 				workerType = ResourceType.Res_Humorist;
 			}
@@ -203,18 +203,18 @@ namespace TimeManagerEngine
 			}
 			else if (IsFiremanHouse)
 			{
-				int num = Player.I.ResourcesHave.fireman - Player.I.FiremanReseved;
-				if (Player.I.ResourcesHave.fireman > Player.I.FiremanReseved && GetCountInit(level))
+				int freeFiremen = Player.I.ResourcesHave.fireman - Player.I.FiremanReseved;
+				if (Player.I.ResourcesHave.fireman > Player.I.FiremanReseved && HasHiddenFiremanIcons(level))
 				{
-					if (num >= level)
+					if (freeFiremen >= level)
 					{
 						Player.I.FiremanReseved += level - _firemansCount;
 						_firemansCount = level;
 					}
 					else
 					{
-						_firemansCount += num;
-						Player.I.FiremanReseved += num;
+						_firemansCount += freeFiremen;
+						Player.I.FiremanReseved += freeFiremen;
 					}
 					anim_workerAtHome.Play();
 				}
@@ -223,7 +223,7 @@ namespace TimeManagerEngine
 					Player.I.FiremanReseved -= _firemansCount;
 				}
 				InitNewWorkers();
-				GetIcon(_firemansCount);
+				ShowFiremanIcons(_firemansCount);
 			}
 			else if (IsWizardHouse)
 			{
@@ -250,38 +250,38 @@ namespace TimeManagerEngine
 			}
 			for (int j = workers.Count; j < level; j++)
 			{
-				GameObject original = wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_worker;
+				GameObject prefab = wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_worker;
 				if (IsWizardHouse)
 				{
-					original = wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_wizard;
+					prefab = wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_wizard;
 				}
 				else if (IsHumoristHouse)
 				{
-					original = wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_humorist;
+					prefab = wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_humorist;
 				}
-				GameObject gameObject = Object.Instantiate(original);
-				gameObject.transform.position = ObjectPathPoint.PointPosition + BaseMoveableObject.WorkersLayer;
-				Unit component = gameObject.GetComponent<Unit>();
-				component.objectHouse = this;
-				component.unitType = workerType;
-				workers.Add(component);
+				GameObject workerObject = Object.Instantiate(prefab);
+				workerObject.transform.position = ObjectPathPoint.PointPosition + BaseMoveableObject.WorkersLayer;
+				Unit worker = workerObject.GetComponent<Unit>();
+				worker.objectHouse = this;
+				worker.unitType = workerType;
+				workers.Add(worker);
 				if (!IsWizardHouse)
 				{
-					component.gameObject.SetActive(false);
+					worker.gameObject.SetActive(false);
 				}
                 else
 				{
 					Debug.Log("Активируем юмориста");
-					component.gameObject.SetActive(true);
+					worker.gameObject.SetActive(true);
 				}
 				if (IsHumoristHouse)
 				{
-					component.gameObject.name = "TRexBoss";
-					component.gameObject.SetActive(false);
+					worker.gameObject.name = "TRexBoss";
+					worker.gameObject.SetActive(false);
 					Player.I.ResourcesHave.humorist = 0;
 				}
-				component.isAtHome = true;
-				component.ObjectPathPoint = ObjectPathPoint;
+				worker.isAtHome = true;
+				worker.ObjectPathPoint = ObjectPathPoint;
 			}
 		}
 
@@ -299,59 +299,57 @@ namespace TimeManagerEngine
 			}
             if (_firemansCount > workers.Count)
 			{
-				int num = _firemansCount - workers.Count;
-				for (int j = 0; j < num; j++)
+				int newFiremen = _firemansCount - workers.Count;
+				for (int j = 0; j < newFiremen; j++)
 				{
-					GameObject original = wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_fireman;
-					GameObject gameObject = Object.Instantiate(original);
-					gameObject.transform.position = ObjectPathPoint.PointPosition + BaseMoveableObject.WorkersLayer;
-					Unit component = gameObject.GetComponent<Unit>();
-					component.objectHouse = this;
-					component.unitType = workerType;
-					workers.Add(component);
-					component.gameObject.SetActive(false);
-					component.isAtHome = true;
-					component.ObjectPathPoint = ObjectPathPoint;
+					GameObject firemanObject = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_fireman);
+					firemanObject.transform.position = ObjectPathPoint.PointPosition + BaseMoveableObject.WorkersLayer;
+					Unit fireman = firemanObject.GetComponent<Unit>();
+					fireman.objectHouse = this;
+					fireman.unitType = workerType;
+					workers.Add(fireman);
+					fireman.gameObject.SetActive(false);
+					fireman.isAtHome = true;
+					fireman.ObjectPathPoint = ObjectPathPoint;
 				}
 			}
 		}
 
 		public void AddBrainInHouse()
 		{
-			GameObject original = wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_wizard;
-			GameObject gameObject = Object.Instantiate(original);
-			gameObject.transform.position = ObjectPathPoint.PointPosition + BaseMoveableObject.WorkersLayer;
-			Unit component = gameObject.GetComponent<Unit>();
-			component.objectHouse = this;
-			component.unitType = ResourceType.Res_Wizard;
-			workers.Add(component);
-			component.isAtHome = true;
-			component.ObjectPathPoint = ObjectPathPoint;
+			GameObject wizardObject = Object.Instantiate(wqLocalSingletonBehaviour<ObjectsManager>.I.prefab_wizard);
+			wizardObject.transform.position = ObjectPathPoint.PointPosition + BaseMoveableObject.WorkersLayer;
+			Unit wizard = wizardObject.GetComponent<Unit>();
+			wizard.objectHouse = this;
+			wizard.unitType = ResourceType.Res_Wizard;
+			workers.Add(wizard);
+			wizard.isAtHome = true;
+			wizard.ObjectPathPoint = ObjectPathPoint;
 		}
 
-		public void GetIcon(int fireman)
+		public void ShowFiremanIcons(int fireman)
 		{
 			if (fireman > 0)
 				anim_workerAtHome.Play();
 			for (int i = 1; i <= fireman; i++)
 			{
-				Transform transform = base.transform.Find("IconUnitDis0" + i);
-				transform.gameObject.SetActive(true);
+				Transform icon = transform.Find("IconUnitDis0" + i);
+				icon.gameObject.SetActive(true);
 			}
 		}
 
-		public bool GetCountInit(int level)
+		public bool HasHiddenFiremanIcons(int level)
 		{
-			int num = 0;
+			int shownIcons = 0;
 			for (int i = 1; i <= level; i++)
 			{
-				Transform transform = base.transform.Find("IconUnitDis0" + i);
-				if (transform.gameObject.activeInHierarchy)
+				Transform icon = transform.Find("IconUnitDis0" + i);
+				if (icon.gameObject.activeInHierarchy)
 				{
-					num++;
+					shownIcons++;
 				}
 			}
-			if (num >= level)
+			if (shownIcons >= level)
 			{
 				return false;
 			}
