@@ -16,7 +16,7 @@ namespace TimeManagerEngine
         private int j;
         private int n;
         private int counter;
-        private int counter2;
+        private int earnedCount;
         
         
 
@@ -97,15 +97,15 @@ namespace TimeManagerEngine
         {
             if(Player.I.achievements[(int)AchievementType.AllTrophies] < 1)
             {
-                counter2 = 0;
+                earnedCount = 0;
 
                 for (j = 0; j < Player.I.achievements.Length; j++)
                 {
                     if (Player.I.achievements[j] >= 1)
-                        counter2++;
+                        earnedCount++;
                 }
 
-                if (counter2 >= 19)
+                if (earnedCount >= 19)
                 {
                     Player.I.achievements[(int)AchievementType.AllTrophies] = 1;
                     showList.Add(AchievementType.AllTrophies);
@@ -192,13 +192,13 @@ namespace TimeManagerEngine
                 return;
 
             counter = 0;
-            for(n = 0; n < 50; n++)
+            for(n = 0; n < Player.MAX_LEVEL; n++)
             {
                 if (Player.I.levelStars[n] >= 3)
                     counter++;
             }
 
-            if(Player.I.CurrentLevel <= 50 && Player.I.levelStars[Player.I.CurrentLevel - 1] < 3 && Player.I.currStarsAmount >= 3)
+            if(Player.I.CurrentLevel <= Player.MAX_LEVEL && Player.I.levelStars[Player.I.CurrentLevel - 1] < 3 && Player.I.currStarsAmount >= 3)
             {
                 counter++;
             }

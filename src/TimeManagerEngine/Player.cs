@@ -126,8 +126,8 @@ namespace TimeManagerEngine
 			{
 				var currentIDS = this.currentIDS();
 				currentIDS[PlayerProfile.I.data.selectedId].currentLevel = value;
-				if (currentIDS[PlayerProfile.I.data.selectedId].currentLevel < 1)
-					currentIDS[PlayerProfile.I.data.selectedId].currentLevel = 1;
+				if (currentIDS[PlayerProfile.I.data.selectedId].currentLevel < MIN_LEVEL)
+					currentIDS[PlayerProfile.I.data.selectedId].currentLevel = MIN_LEVEL;
 
 				if (currentIDS[PlayerProfile.I.data.selectedId].currentLevel > MAX_LEVEL)
 					currentIDS[PlayerProfile.I.data.selectedId].currentLevel = MAX_LEVEL;
@@ -369,8 +369,8 @@ namespace TimeManagerEngine
 			for (i = 0; i < 20; i++)
 				newPlayer.achievements[i] = 0;
 
-			newPlayer.comicsShowed = new int[9];
-			for (i = 0; i < 9; i++)
+			newPlayer.comicsShowed = new int[MAX_COMICS];
+			for (i = 0; i < MAX_COMICS; i++)
 				newPlayer.comicsShowed[i] = 0;
 
 			newPlayer.isGameBought = false;
@@ -396,8 +396,8 @@ namespace TimeManagerEngine
 			for (i = 0; i < 20; i++)
 				newPlayerEasy.achievements[i] = 0;
 			
-			newPlayerEasy.comicsShowed = new int[9];
-			for (i = 0; i < 9; i++)
+			newPlayerEasy.comicsShowed = new int[MAX_COMICS];
+			for (i = 0; i < MAX_COMICS; i++)
 				newPlayerEasy.comicsShowed[i] = 0;
 
 			newPlayerEasy.isGameBought = false;

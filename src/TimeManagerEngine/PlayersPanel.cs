@@ -59,7 +59,7 @@ namespace TimeManagerEngine
 		
 		private void UpdateButtons()
 		{
-			if(Player.Instance.Ids.Count >= 6)
+			if(Player.Instance.Ids.Count >= Player.MAX_IDS)
 			{
 				buttonNew.ButtonState = tk2dSpriteButton.eButtonState.kDisabled;
 			}

@@ -49,7 +49,7 @@ namespace TimeManagerEngine
 
 			if(reward.haveResources)
 			{
-				for (int i=0; i<=5; i++) {
+				for (int i=0; i<=(int)ResourceType.Res_Raptor; i++) {
 					if (reward[i] != 0) {
 						ico_res.SetSprite(((ResourceType)i).ToString().ToLower());
 						break;
@@ -82,7 +82,7 @@ namespace TimeManagerEngine
 
 		public void SpawnCastEffect()
 		{
-			var spweneffect = (UnityEngine.Object.Instantiate (effect_cast.gameObject) as GameObject).GetComponent<ParticleSystem> ();
+			var spweneffect = UnityEngine.Object.Instantiate (effect_cast.gameObject).GetComponent<ParticleSystem> ();
 			spweneffect.transform.position = target.transform.position + new Vector3 (0, 0, -10);
 			spweneffect.gameObject.SetActive (true);
 			spweneffect.Clear ();

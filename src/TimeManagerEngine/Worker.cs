@@ -187,7 +187,7 @@ namespace TimeManagerEngine
 
 			if(reward.haveResources)
 			{
-				for (int i=0; i<=5; i++) {
+				for (int i=0; i<=(int)ResourceType.Res_Raptor; i++) {
 					if (reward[i] != 0) {
 						ico_res.SetSprite(((ResourceType)i).ToString().ToLower());
 						break;
@@ -211,12 +211,12 @@ namespace TimeManagerEngine
 				Debug.LogFormat("<color=red>Должна сработать анимация Build2</color>");
 				result = "Pet_Build2";
 			} else if (action == ActionType.Act_Obst_Remove ) {
-				string target = this.target.ObjectType.ToString ().ToLower ();
-				if (target.Contains ("wood") || target.Contains("raptor")) {
+				string typeName = target.ObjectType.ToString ().ToLower ();
+				if (typeName.Contains ("wood") || typeName.Contains("raptor")) {
 					result = "Pet_Build";
-				} else if (target.Contains ("stone") || target.Contains("bonfire")) {
+				} else if (typeName.Contains ("stone") || typeName.Contains("bonfire")) {
 					result = "Pet_Pick";
-				} else if (target.Contains ("swamp") || target.Contains ("pit") || target.Contains ("bridge")) {
+				} else if (typeName.Contains ("swamp") || typeName.Contains ("pit") || typeName.Contains ("bridge")) {
 					result = "Pet_Build2";
 				} else {
 					result = "Pet_Build2";
