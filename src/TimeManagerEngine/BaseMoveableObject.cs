@@ -116,14 +116,14 @@ namespace TimeManagerEngine
 		public void PlayAnimation(ActionType action, string animName = null)
 		{
 			ResetAnimationRelatedObjects();
-			string name = GetAnimationNameAndEnableObjects(action, animName);
-			if (animator == null || string.IsNullOrEmpty(name))
+			string animationName = GetAnimationNameAndEnableObjects(action, animName);
+			if (animator == null || string.IsNullOrEmpty(animationName))
 			{
 				return;
 			}
-			animator.Play(name);
-			animator.speed = GetAnimationSpeed(Animator.StringToHash("Base Layer." + name));
-			CallSoundAccordingToAnimation(name);
+			animator.Play(animationName);
+			animator.speed = GetAnimationSpeed(Animator.StringToHash("Base Layer." + animationName));
+			CallSoundAccordingToAnimation(animationName);
 		}
 
 		protected virtual string GetAnimationNameAndEnableObjects(ActionType action, string animName = null)

@@ -30,9 +30,9 @@ namespace TimeManagerEngine
 					continue;
 				EffectBase effect = wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(resourceEffect, position + step * resourceEffects.Count, transform, true);
 				effect.GetComponentInChildren<GameIconView>().SetIcon((ResourceType)i);
-				tk2dTextMesh text = effect.GetComponentInChildren<tk2dTextMesh>();
-				text.text = sign + resources[i];
-				text.Commit();
+				tk2dTextMesh amountText = effect.GetComponentInChildren<tk2dTextMesh>();
+				amountText.text = sign + resources[i];
+				amountText.Commit();
 				resourceEffects.Add(effect);
 			}
 			IsPlaying = true;

@@ -434,20 +434,20 @@ namespace TimeManagerEngine
                 return ObjectType.Obj_None;
             }
 
-            string str = type.ToString();
+            string typeName = type.ToString();
 
-            string prefix = str.Substring(str.Length - 2, 2);
-            string postfix = str.Substring(0, str.Length - 2);
+            string levelDigits = typeName.Substring(typeName.Length - 2, 2);
+            string baseName = typeName.Substring(0, typeName.Length - 2);
             int level = 0;
 
-            if (!int.TryParse(prefix, out level))
+            if (!int.TryParse(levelDigits, out level))
             {
                 return ObjectType.Obj_None;
             }
             ObjectType bigType = ObjectType.Obj_None;
 
             level++;
-            string bigTypeString = postfix + level.ToString("D2");
+            string bigTypeString = baseName + level.ToString("D2");
             if (Enum.IsDefined(typeof(ObjectType), bigTypeString))
             {
                 bigType = (ObjectType)Enum.Parse(typeof(ObjectType), bigTypeString);              
@@ -466,7 +466,7 @@ namespace TimeManagerEngine
 		
 		public static int UpdateObjType(int oldObjType)
 		{
-            return (int)oldObjType;
+            return oldObjType;
 		}
 		
 		public static string ObjectTypeToInfoName(ObjectType objType)

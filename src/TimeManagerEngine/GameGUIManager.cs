@@ -206,8 +206,8 @@ namespace TimeManagerEngine
 		/// <summary>
 		/// Activates or deactivates UI blocker
 		/// </summary>
-		public void UIBlockerSetActive( bool val ) {
-			uiBlocker.gameObject.SetActive( val );
+		public void UIBlockerSetActive( bool active ) {
+			uiBlocker.gameObject.SetActive( active );
 		}
 
 

@@ -21,10 +21,9 @@ namespace TimeManagerEngine
 			spriteObject.SetSprite(objectsAtlas, "holiday_scene_on");
 			spriteObject.ForceCreateCollider();
 			isRestore = true;
-			GameObject[] array = lights;
-			foreach (GameObject gameObject in array)
+			foreach (GameObject lightObject in lights)
 			{
-				gameObject.SetActive(true);
+				lightObject.SetActive(true);
 			}
 		}
 	}

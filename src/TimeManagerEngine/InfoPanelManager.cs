@@ -323,53 +323,53 @@ namespace TimeManagerEngine
 			
 			if (obj.IsObst_Bridge02)
 			{
-				int val = 1 - obj.additionalInfo_2;
-				labelextratext = " (" + (val) +"/2)";
+				int progress = 1 - obj.additionalInfo_2;
+				labelextratext = " (" + (progress) +"/2)";
 			} 
 			if (obj.IsObst_Bridge03)
 			{
-				int val = 2 - obj.additionalInfo_2;
-				labelextratext = " (" + (val) +"/3)";
+				int progress = 2 - obj.additionalInfo_2;
+				labelextratext = " (" + (progress) +"/3)";
 			} 
 			if (GameConsts.IsDinosaur(obj.ObjectType) || GameConsts.IsDinosaurBos(obj.ObjectType))
 			{
-				int val = 2 - Mathf.Abs(obj.additionalInfo_1);
-				labelextratext = " (" + (val) +"/3)";
+				int progress = 2 - Mathf.Abs(obj.additionalInfo_1);
+				labelextratext = " (" + (progress) +"/3)";
 			}	
 			if(obj.IsFatso)
 			{
-				int val = 1 - Mathf.Abs(obj.additionalInfo_1);
-				labelextratext = " (" + (val) +"/2)";
+				int progress = 1 - Mathf.Abs(obj.additionalInfo_1);
+				labelextratext = " (" + (progress) +"/2)";
 			} 
 			if (obj.IsPool)
 			{
-				int val = 1 - (obj.additionalInfo_1);
-				labelextratext = " (" + (val) +"/2)";
+				int progress = 1 - (obj.additionalInfo_1);
+				labelextratext = " (" + (progress) +"/2)";
 			}
 			if (obj.IsPaint)
 			{
-				int val = 1 - (obj.additionalInfo_1);
-				labelextratext = " (" + (val) +"/2)";
+				int progress = 1 - (obj.additionalInfo_1);
+				labelextratext = " (" + (progress) +"/2)";
 			}
 			if (obj.IsRepeater)
 			{
-				int val = 2 - (obj.additionalInfo_1);
-				labelextratext = " (" + (val) +"/3)";
+				int progress = 2 - (obj.additionalInfo_1);
+				labelextratext = " (" + (progress) +"/3)";
 			}
 			if (obj.IsEnemybase)
 			{
-				int val = 2 - (obj.additionalInfo_1);
-				labelextratext = " (" + (val) +"/3)";
+				int progress = 2 - (obj.additionalInfo_1);
+				labelextratext = " (" + (progress) +"/3)";
 			}
 			if (obj.IsObst_Castle)
 			{
-				int val = 1 - (obj.additionalInfo_1);
-				labelextratext = " (" + (val) +"/2)";
+				int progress = 1 - (obj.additionalInfo_1);
+				labelextratext = " (" + (progress) +"/2)";
 			}
 			if (obj.IsGate)
 			{
-				int val = 2 - (obj.additionalInfo_1);
-				labelextratext = " (" + (val) +"/2)";
+				int progress = 2 - (obj.additionalInfo_1);
+				labelextratext = " (" + (progress) +"/2)";
 			}
 			return labelextratext;
 		}

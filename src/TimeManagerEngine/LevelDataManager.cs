@@ -114,15 +114,15 @@ namespace TimeManagerEngine
 
         private void InitStartParameters()
         {
-            ResourcesAmount tmpRA = new ResourcesAmount();
+            ResourcesAmount startResources = new ResourcesAmount();
 
             Player.I.snow = levelData.start_condition.snow;
-            tmpRA.food = levelData.start_condition.food; 
-            tmpRA.wood = levelData.start_condition.wood;
-            tmpRA.stone = levelData.start_condition.stone;
-            tmpRA.gem = levelData.start_condition.gem;
+            startResources.food = levelData.start_condition.food; 
+            startResources.wood = levelData.start_condition.wood;
+            startResources.stone = levelData.start_condition.stone;
+            startResources.gem = levelData.start_condition.gem;
 
-            Player.I.AddResources(tmpRA, null);
+            Player.I.AddResources(startResources, null);
         }
 
         public bool IsBuildingPresent (ObjectType objType)

@@ -12,9 +12,9 @@ namespace TimeManagerEngine
 		{
 			if (strings == null)
 				Load();
-			string text;
-			if (id != null && strings.TryGetValue(id, out text))
-				return text;
+			string localized;
+			if (id != null && strings.TryGetValue(id, out localized))
+				return localized;
 			return id;
 		}
 

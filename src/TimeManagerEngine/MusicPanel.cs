@@ -10,12 +10,12 @@ namespace TimeManagerEngine
 
 		void Start()
 		{
-			foreach(AudioClipEntity _item in AudioManager.Instance.extrasMusicAudioClipEntities)
+			foreach(AudioClipEntity musicEntity in AudioManager.Instance.extrasMusicAudioClipEntities)
 			{
-				GameObject _go = (GameObject)Instantiate(extrasMusicPrefab, container);
-				ExtrasMusicButton _script = _go.GetComponentInChildren<ExtrasMusicButton>();
-				_script.id = _item.Id;
-				_script.localizationItem.StringId = _item.Id.ToString();
+				GameObject buttonObject = Instantiate(extrasMusicPrefab, container);
+				ExtrasMusicButton button = buttonObject.GetComponentInChildren<ExtrasMusicButton>();
+				button.id = musicEntity.Id;
+				button.localizationItem.StringId = musicEntity.Id.ToString();
 			}
 		}
 

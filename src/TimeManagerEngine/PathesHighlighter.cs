@@ -26,8 +26,8 @@ namespace TimeManagerEngine
 			if (pathes == null)
 				return;
 
-			foreach (PathInfo a in pathes)
-				HighlightPath(a);
+			foreach (PathInfo path in pathes)
+				HighlightPath(path);
 		}
 
 		public void Reset()
@@ -121,7 +121,7 @@ namespace TimeManagerEngine
 					tk2dSprite curPathPoint = pathPoints.FirstOrDefault((a) => !a.gameObject.activeSelf);
 					if (curPathPoint == null)
 					{
-						curPathPoint = (Instantiate(prefab_PathPoint) as GameObject).GetComponent<tk2dSprite>();
+						curPathPoint = Instantiate(prefab_PathPoint).GetComponent<tk2dSprite>();
 						curPathPoint.transform.parent = transform;
 						pathPoints.Add(curPathPoint);
 					}

@@ -18,12 +18,12 @@ namespace TimeManagerEngine
 			Player.Instance.event_resourcesAmountChanged -= Handleevent_resourcesAmountChanged;
 		}
 		
-		private void Handleevent_resourcesAmountChanged (ResourcesAmount obj)
+		private void Handleevent_resourcesAmountChanged (ResourcesAmount resources)
 		{
-			valueFood.text = obj.food.ToString();
-			valueWood.text = obj.wood.ToString();
-			valueStone.text = obj.stone.ToString();
-			valueGem.text = obj.gem.ToString();
+			valueFood.text = resources.food.ToString();
+			valueWood.text = resources.wood.ToString();
+			valueStone.text = resources.stone.ToString();
+			valueGem.text = resources.gem.ToString();
 			
 			valueFood.Commit();
 			valueWood.Commit();

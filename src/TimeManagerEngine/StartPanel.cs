@@ -38,7 +38,7 @@ namespace TimeManagerEngine
 			
 			for(i = 0; i < TaskManager.Instance.taskType.Length; i++)
 			{
-				(tasks[i].gameObject.transform.parent as Transform).gameObject.SetActive(false);
+				tasks[i].gameObject.transform.parent.gameObject.SetActive(false);
 				
 				if(TaskManager.Instance.taskType[i] != (int)TaskType.Task_Unknown)
 				{
@@ -48,7 +48,7 @@ namespace TimeManagerEngine
 									+ " (" + TaskManager.Instance.taskAmount[i] + ")";
 					tasks[i].Commit();
 					
-					(tasks[i].gameObject.transform.parent as Transform).gameObject.SetActive(true);
+					tasks[i].gameObject.transform.parent.gameObject.SetActive(true);
 				}
 			}
 		}

@@ -204,12 +204,12 @@ namespace TimeManagerEngine
                 Player.I.AddResources(currReward, transform.position);
 
 				if (currReward.fireman > 0) {
-					GameObject[] go1 = GameObject.FindGameObjectsWithTag("RaptorStantion");
+					GameObject[] raptorStations = GameObject.FindGameObjectsWithTag("RaptorStantion");
 
-					if (go1.Length != 0)
-						for (int i = 0; i < go1.Length; i++)
+					if (raptorStations.Length != 0)
+						for (int i = 0; i < raptorStations.Length; i++)
 						{
-							House house = go1[i].GetComponent<House>();
+							House house = raptorStations[i].GetComponent<House>();
 
 							house.DeInit(false);
 						}
@@ -354,13 +354,13 @@ namespace TimeManagerEngine
 		/// <summary>
 		/// Вызывается при изменении timeScale в приложении
 		/// </summary>
-		/// <param name="val">Значение timescale.</param>
-		protected virtual void HandleGameTimeScaleChanged(float val) {
+		/// <param name="timeScale">Значение timescale.</param>
+		protected virtual void HandleGameTimeScaleChanged(float timeScale) {
 			if (animator == null) {
 				return;
 			}
 
-			if (Mathf.Approximately(val, 0)) {
+			if (Mathf.Approximately(timeScale, 0)) {
 				prevAnimNameHash = animator.GetCurrentAnimatorStateInfo(0).fullPathHash;
 				prevAnimTime = animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
 				animator.Play("idle");
